@@ -15,9 +15,15 @@ public class Database : IDisposable
     public readonly TdsServer Server;
     public readonly string File = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
 
-    public Database()
+    public Database() : this("Schema.sql")
     {
-        Server = new TdsServer(0, File, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "db", "Schema.sql"));
+    }
+
+    protected Database(params string[] scripts)
+    {
+        for (int i = 0; i < scripts.Length; i++)
+            scripts[i] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "db", scripts[i]);
+        Server = new TdsServer(0, File, scripts);
         SystemHub.isOnline = true;
         PubCom.dao = new DAO(true, ConnectionString);
         PubCom.userInfo = new UserInfo { CourtID = 1, UserCode = "op" };
@@ -32,5 +38,16 @@ public class Database : IDisposable
     public void Dispose()
     {
         Server.Stop();
+    }
+}
+
+/// <summary>
+/// A new database holding the start's venue (CourtID 1) and operator, loaded into PubCom.
+/// </summary>
+public class StartDatabase : Database
+{
+    public StartDatabase() : base("Schema.sql", "StartData.sql")
+    {
+        PubCom.courtSvc.getCourt("1");
     }
 }

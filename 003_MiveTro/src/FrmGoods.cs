@@ -140,6 +140,9 @@ namespace MiveTro
                         }
                     }
                 }
+                // The first row became the current cell while it was the blank row; an edit
+                // begun there must not write its empty editor over the first item.
+                GridViewListGoods.CancelEdit();
             }
             catch (Exception ex) 
             {

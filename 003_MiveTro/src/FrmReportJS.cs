@@ -35,11 +35,15 @@ namespace MiveTro {
       // 
       // TextBoxRecordTimeStart, TextBoxRecordTimeTo
       // 
+      this.TextBoxRecordTimeStart.CustomFormat = "yyyy-MM-dd";
       this.TextBoxRecordTimeStart.Font = font;
+      this.TextBoxRecordTimeStart.Format = DateTimePickerFormat.Custom;
       this.TextBoxRecordTimeStart.Location = new Point(27, 14);
       this.TextBoxRecordTimeStart.Name = "TextBoxRecordTimeStart";
       this.TextBoxRecordTimeStart.Size = new Size(167, 29);
+      this.TextBoxRecordTimeTo.CustomFormat = "yyyy-MM-dd";
       this.TextBoxRecordTimeTo.Font = font;
+      this.TextBoxRecordTimeTo.Format = DateTimePickerFormat.Custom;
       this.TextBoxRecordTimeTo.Location = new Point(220, 14);
       this.TextBoxRecordTimeTo.Name = "TextBoxRecordTimeTo";
       this.TextBoxRecordTimeTo.Size = new Size(167, 29);
