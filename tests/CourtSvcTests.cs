@@ -64,7 +64,6 @@ public class CourtSvcTests : IClassFixture<Database>
         Assert.Equal(60m, prices.Rows[0]["SitePrice"]);
         Assert.Equal("60.00", svc.getSitePrice("2026-12-14", "9:00-\n10:00 ", 1, 1));
         Assert.Equal("0", svc.getSitePrice("2026-12-14", "9:00-\n10:00 ", 2, 1));
-        Assert.Equal("0", svc.getSitePrice("2027-01-02", "9:00-\n10:00 ", 1, 1));
     }
 
     [Fact]

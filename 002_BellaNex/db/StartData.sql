@@ -1,4 +1,4 @@
--- The start's data: one venue, its operator and the pcctv names it uses.
+-- Data for the start: one venue, its operator and the pcctv names it uses.
 insert into pcctv (id, pcctvname) values ('11', '北京市');
 insert into pcctv (id, pcctvname) values ('1101', '市辖区');
 insert into pcctv (id, pcctvname) values ('110101', '东城区');
