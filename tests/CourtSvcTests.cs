@@ -95,6 +95,10 @@ public class CourtSvcTests : IClassFixture<Database>
         svc.insertWholeRecord(locked, site("W2", 3, "8:00-\n9:00 ", 0));
         Assert.True(svc.hasWhole("2026-12-14", "2", "8:00-\n9:00 "));
         Assert.False(svc.hasWhole("2026-12-15", "2", "8:00-\n9:00 "));
+        // W3 (Tuesdays) and W4 (Mondays) book one slot
+        svc.insertWholeRecord(new Hashtable { { "doccode", "W3" }, { "docdate", "2026-12-08" }, { "docdateend", "2026-12-31" }, { "clientname", "" }, { "clienttel", "" }, { "vipcardid", 0 }, { "wholetype", 1 }, { "docstatus", 3 } }, site("W3", 5, "22:00-\n23:00 ", 80));
+        svc.insertWholeRecord(new Hashtable { { "doccode", "W4" }, { "docdate", "2026-12-07" }, { "docdateend", "2026-12-31" }, { "clientname", "" }, { "clienttel", "" }, { "vipcardid", 0 }, { "wholetype", 1 }, { "docstatus", 3 } }, site("W4", 5, "22:00-\n23:00 ", 80));
+        Assert.True(svc.hasWhole("2026-12-14", "5", "22:00-\n23:00 "));
         Assert.True(svc.hasLock("2026-12-15", "3", "8:00-\n9:00 "));
         Assert.False(svc.hasLock("2026-12-15", "2", "8:00-\n9:00 "));
 
@@ -109,6 +113,12 @@ public class CourtSvcTests : IClassFixture<Database>
         Assert.Equal(0, scalar("select openflag from SaleRecord where doccode='E10'"));
         Assert.Equal(80m, scalar("select siteprice from SaleRecordSiteDetail where doccode='HW1'"));
         Assert.Equal(3, scalar("select docstatus from SaleRecord where doccode='HW1'"));
+
+        svc.insertSaleRecord(booking("E28", "2026-12-28", ""), site("E28", 4, "8:00-\n9:00 ", 50));
+        svc.autoOpenOrder("2026-12-28", "9");
+        Assert.Equal(1, scalar("select openflag from SaleRecord where doccode='E28'"));
+        Assert.Equal(2, scalar("select count(*) from SaleRecord where doccode='HW1' and docdate in ('2026-12-14','2026-12-28')"));
+        Assert.Equal(2, scalar("select count(*) from SaleRecordSiteDetail where doccode='HW1'"));
     }
 
     [Fact]

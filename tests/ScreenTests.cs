@@ -116,7 +116,10 @@ public class ReportTests : IClassFixture<StartDatabase>
             "insert into SaleRecordSiteDetail(doccode,sitenumber,playtime,siteprice) values('D1',1,'9:00-10:00',150)",
             "insert into SaleRecordSiteDetail(doccode,sitenumber,playtime,siteprice) values('J1',3,'18:00-19:00',90)",
             "insert into SaleRecordGoodsDetail(doccode,goodsname,goodsprice,goodqty) values('D1','水',3,10)",
-            "insert into cardmoneyrecord(doccode,docdate,courtID,vipcardid,czamt,zsamt,cashpaymoney,creditcardpaymoney) values('C1','2026-12-14',1,1,200,20,200,0)" });
+            "insert into cardmoneyrecord(doccode,docdate,courtID,vipcardid,czamt,zsamt,cashpaymoney,creditcardpaymoney) values('C1','2026-12-14',1,1,200,20,200,0)",
+            // on 2026-12-12 sales and top-ups have equal figures
+            "insert into SaleRecord(doccode,docdate,courtID,clientname,clienttel,docstatus,payed,payfromflag,cashpaymoney,creditcardpaymoney,vipcardpaymoney) values('D0','2026-12-12',1,'李','139',1,1,0,100,0,0)",
+            "insert into cardmoneyrecord(doccode,docdate,courtID,vipcardid,czamt,zsamt,cashpaymoney,creditcardpaymoney) values('C0','2026-12-12',1,1,100,0,100,0)" });
         PubCom.userInfo.ReportPwd = "abc";
     }
 
@@ -187,14 +190,15 @@ public class ReportTests : IClassFixture<StartDatabase>
         using (Gui.Messages messages = new Gui.Messages())
         using (FrmReport form = open(messages))
         {
-            Gui.Find<DateTimePicker>(form, "TextBoxRecordTimeStart").Value = new DateTime(2026, 12, 13);
+            Gui.Find<DateTimePicker>(form, "TextBoxRecordTimeStart").Value = new DateTime(2026, 12, 12);
             Gui.Find<DateTimePicker>(form, "TextBoxRecordTimeTo").Value = new DateTime(2026, 12, 14);
             Gui.Click(form, "btnOK");
             DataGridView grid = Gui.Find<DataGridView>(form, "GridViewListGoods");
             // amt, cash, bank card, member card, top-ups, rental (amt - top-ups - goods), goods
             Assert.Equal(new[] { "2026-12-14", "280", "280", "0", "0", "200", "80", "0" }, Gui.Row(grid, 0, 8));
             Assert.Equal(new[] { "2026-12-13", "180", "100", "50", "30", "0", "150", "30" }, Gui.Row(grid, 1, 8));
-            Assert.Equal(new[] { "合计", "460", "380", "50", "30", "200", "230", "30" }, Gui.Row(grid, 2, 8));
+            Assert.Equal(new[] { "2026-12-12", "200", "200", "0", "0", "100", "100", "0" }, Gui.Row(grid, 2, 8));
+            Assert.Equal(new[] { "合计", "660", "580", "50", "30", "300", "330", "30" }, Gui.Row(grid, 3, 8));
 
             List<string> details = new List<string>();
             foreach (int column in new[] { 2, 3, 4 })

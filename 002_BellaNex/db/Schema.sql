@@ -9,9 +9,9 @@ create table RPwd (CourtID int, RPwd varchar(50));
 create table CourtPic (ID int identity(1,1) primary key, CourtID int, seq int, PicPath nvarchar(200));
 create table SitePrice (CourtID int, SiteNumber int, PDate varchar(10), EndPDate varchar(10), PTime varchar(20), SitePrice decimal(18,2),
   typess varchar(10), SetupUserCode varchar(50), SetupDateTime datetime);
-create table SaleRecord (doccode varchar(50) primary key, docdate varchar(10), courtID int, vipcardid int default 0, clientname nvarchar(50), clienttel varchar(50),
+create table SaleRecord (doccode varchar(50), docdate varchar(10), courtID int, vipcardid int default 0, clientname nvarchar(50), clienttel varchar(50),
   docfromflag int default 0, docstatus int default 1, payed int default 0, payfromflag int default 0, cashpaymoney decimal(18,2) default 0,
-  creditcardpaymoney decimal(18,2) default 0, vipcardpaymoney decimal(18,2) default 0, userid varchar(50), opttime datetime, openflag int default 0);
+  creditcardpaymoney decimal(18,2) default 0, vipcardpaymoney decimal(18,2) default 0, userid varchar(50), opttime datetime, openflag int default 0, primary key (doccode, docdate));
 create table SaleRecordSiteDetail (ID int identity(1,1) primary key, doccode varchar(50), sitenumber int, playtime varchar(20), siteprice decimal(18,2));
 create table SaleRecordGoodsDetail (ID int identity(1,1) primary key, doccode varchar(50), goodsname nvarchar(50), goodsprice decimal(18,2), goodqty int);
 create table WholeRecord (doccode varchar(50) primary key, docdate varchar(10), docdateend varchar(10), courtID int, vipcardid int default 0,

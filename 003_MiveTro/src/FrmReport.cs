@@ -139,10 +139,8 @@ namespace MiveTro
                     sql += " and docdate >= '" + TextBoxRecordTimeStart.Value.ToString("yyyy-MM-dd") + "'";
                     sql += " and docdate <= '" + TextBoxRecordTimeTo.Value.ToString("yyyy-MM-dd") + "'";
                     sql += " group by docdate ";
-                    // UNION (not UNION ALL) drops duplicate rows, so a sale row and a top-up row
-                    // for the same day with identical figures would be counted once. The outer
-                    // group by dd.docdate then merges the two sources into one row per day.
-                    sql += " union   select docdate, sum(cashpaymoney+creditcardpaymoney) as amt, sum(cashpaymoney) as cash,sum(creditcardpaymoney) as creditcard,0 as vipcardpay ";
+                    // The outer group by dd.docdate merges the two sources into one row per day.
+                    sql += " union all select docdate, sum(cashpaymoney+creditcardpaymoney) as amt, sum(cashpaymoney) as cash,sum(creditcardpaymoney) as creditcard,0 as vipcardpay ";
                     sql += " from cardmoneyrecord ";
                     sql += " where CourtID = " + PubCom.userInfo.CourtID.ToString();
                     sql += " and docdate >= '" + TextBoxRecordTimeStart.Value.ToString("yyyy-MM-dd") + "'";
@@ -191,7 +189,7 @@ namespace MiveTro
                     sql += " and docdate >= '" + TextBoxRecordTimeStart.Value.ToString("yyyy-MM-dd") + "'";
                     sql += " and docdate <= '" + TextBoxRecordTimeTo.Value.ToString("yyyy-MM-dd") + "'";
                     sql += " group by docdate ";
-                    sql += " union   select docdate, sum(cashpaymoney+creditcardpaymoney) as amt, sum(cashpaymoney) as cash,sum(creditcardpaymoney) as creditcard,0 as vipcardpay ";
+                    sql += " union all select docdate, sum(cashpaymoney+creditcardpaymoney) as amt, sum(cashpaymoney) as cash,sum(creditcardpaymoney) as creditcard,0 as vipcardpay ";
                     sql += " from cardmoneyrecord ";
                     sql += " where CourtID = " + PubCom.userInfo.CourtID.ToString();
                     sql += " and docdate >= '" + TextBoxRecordTimeStart.Value.ToString("yyyy-MM-dd") + "'";

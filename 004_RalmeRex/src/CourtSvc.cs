@@ -923,9 +923,9 @@ namespace RalmeRex
             sql = sql + " order by sitenumber ";
 
             DataTable dt = PubCom.dao.ExecQuery(sql);
-            if (dt.Rows.Count > 0)
+            for (int i = 0; i < dt.Rows.Count; i++)
             {
-                if(PubCom.getWeek(dt.Rows[0]["docdate"].ToString())==PubCom.getWeek(pdate))
+                if(PubCom.getWeek(dt.Rows[i]["docdate"].ToString())==PubCom.getWeek(pdate))
                     hasOrder = true;
             }
 

@@ -97,7 +97,7 @@ namespace SqlServer
         public Session(Stream stream, string dbFile)
         {
             this.stream = stream;
-            db = new SqliteConnection("Data Source=" + dbFile);
+            db = new SqliteConnection("Data Source=" + dbFile + ";Journal Mode=WAL");
             db.Open();
             Exec("PRAGMA journal_mode=WAL; PRAGMA busy_timeout=10000;");
             Exec("create table if not exists stub_procedures(name text primary key, body text)");
