@@ -25,6 +25,17 @@ public class CrmSvcTests : IClassFixture<Database>
     }
 
     [Fact]
+    public void BatchImportSavesNoneWhenACardsMoneyIsText()
+    {
+        Hashtable text = vip("1006");
+        text["CardMoney"] = "abc";
+        text["CardDiscount"] = "九折";
+        Exception ex = Assert.ThrowsAny<Exception>(() => PubCom.crmSvc.batchImportVip(new List<Hashtable> { vip("1005"), text, vip("1007") }));
+        Assert.StartsWith("Error converting data type varchar to numeric.", ex.Message);
+        Assert.Null(PubCom.crmSvc.getVIPCardDetaislByCardNumber("1005"));
+    }
+
+    [Fact]
     public void PubComListsCardTypesRowsAndWeekdays()
     {
         Assert.Equal("1", PubCom.getVIPCardTypeList()["普通卡"]);

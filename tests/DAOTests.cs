@@ -40,6 +40,16 @@ public class DAOTests : IClassFixture<Database>
     }
 
     [Fact]
+    public void AProcedureHandsItsOutputParameterBack()
+    {
+        PubCom.dao.ExecNonQuery("create procedure dbo.CourtsIn @Province varchar(20), @N int output as select @N = count(*) from Court where Province=@Province");
+        PubCom.dao.ExecNonQuery("insert into Court(CourtName,Province) values('甲','32');insert into Court(CourtName,Province) values('乙','32')");
+        SqlParameter[] paras = { new SqlParameter("@Province", "32"), new SqlParameter("@N", SqlDbType.Int) { Direction = ParameterDirection.Output } };
+        PubCom.dao.ExecNonQuery("dbo.CourtsIn", ref paras);
+        Assert.Equal(2, paras[1].Value);
+    }
+
+    [Fact]
     public void ExecSQLsCommitsABatchAndRollsAllOfItBackWhenOneStatementFails()
     {
         Assert.Equal(2, PubCom.dao.ExecSQLs(new List<string> { "insert into RPwd(CourtID,RPwd) values(7,'a')", "insert into RPwd(CourtID,RPwd) values(8,'b')" }));

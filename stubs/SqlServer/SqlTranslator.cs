@@ -54,6 +54,15 @@ namespace SqlServer
         }
 
         /// <summary>
+        /// select @a = x, @b = y ... becomes select x, y ...; the names go to assigned in their order.
+        /// </summary>
+        public static string Assignments(string statement, List<string> assigned)
+        {
+            if (!Regex.IsMatch(statement, @"^select\s+@\w+\s*=", RegexOptions.IgnoreCase)) return statement;
+            return Regex.Replace(statement, @"(^select\s+|,\s*)(@\w+)\s*=(?!=)", m => { assigned.Add(m.Groups[2].Value); return m.Groups[1].Value; }, RegexOptions.IgnoreCase);
+        }
+
+        /// <summary>
         /// Left(s,n) becomes substr(s,1,n), compared as a number where a number follows;
         /// CHARINDEX(a,s) becomes instr(s,a).
         /// </summary>

@@ -1,6 +1,7 @@
 // Stand-in for SQL Server, which cannot be had on this machine: it listens on 127.0.0.1, speaks
 // enough TDS 7.4 for Mono's SqlClient (PRELOGIN without encryption, LOGIN7 taking any login, SQL
-// batches, RPC of sp_executesql and of stored procedures, transactions, ERROR tokens) and hands
+// batches, RPC of sp_executesql and of stored procedures with their output parameters,
+// transactions, ERROR tokens) and hands
 // each statement on to SQLite (Mono.Data.Sqlite) in the file it is given, after turning the T-SQL
 // forms the project sends into SQLite's (SqlTranslator).
 using System;
@@ -256,13 +257,20 @@ namespace SqlServer
             r.ReadUInt16();
             List<SqliteParameter> parameters = new List<SqliteParameter>();
             List<object> values = new List<object>();
+            List<Output> outputs = new List<Output>();
             while (r.BaseStream.Position < r.BaseStream.Length)
             {
                 string name = new string(r.ReadChars(r.ReadByte()));
-                r.ReadByte();
+                byte status = r.ReadByte();
+                long at = r.BaseStream.Position;
+                byte[] info = r.ReadBytes(4);
+                r.BaseStream.Position = at;
                 object value = ReadValue(r);
                 values.Add(value);
-                if (name != "") parameters.Add(new SqliteParameter(name, value));
+                if (name == "") continue;
+                SqliteParameter parameter = new SqliteParameter(name, value);
+                parameters.Add(parameter);
+                if ((status & 0x01) != 0) outputs.Add(new Output(parameter, (ushort)(values.Count - 1), info));
             }
             string sql;
             if (proc == null)
@@ -283,14 +291,44 @@ namespace SqlServer
                     return;
                 }
             }
-            Run(sql, parameters, w, true);
+            Run(sql, parameters, w, outputs);
         }
 
         /// <summary>
-        /// Runs each statement of a batch on SQLite and writes its results; w null runs a script.
+        /// An RPC parameter passed by reference, sent back in a RETURNVALUE token as the type it came as.
         /// </summary>
-        public void Run(string tsql, List<SqliteParameter> parameters, BinaryWriter w, bool isRpc = false)
+        internal class Output
         {
+            public readonly SqliteParameter Parameter;
+            public readonly ushort Ordinal;
+            public readonly Kind Kind;
+            public readonly int Scale;
+
+            public Output(SqliteParameter parameter, ushort ordinal, byte[] info)
+            {
+                Parameter = parameter;
+                Ordinal = ordinal;
+                switch (info[0])
+                {
+                    case 0x26: Kind = info[1] == 8 ? Kind.BigInt : Kind.Int; break;
+                    case 0x68: Kind = Kind.Int; break;
+                    case 0x6D: Kind = Kind.Float; break;
+                    case 0x6A: case 0x6C: Kind = Kind.Decimal; Scale = info[3]; break;
+                    case 0x6E: Kind = Kind.Decimal; Scale = 4; break;
+                    case 0x6F: Kind = Kind.DateTime; break;
+                    case 0xA5: case 0xAD: Kind = Kind.Binary; break;
+                    default: Kind = Kind.Text; break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs each statement of a batch on SQLite and writes its results; w null runs a script,
+        /// outputs not null answers an RPC.
+        /// </summary>
+        public void Run(string tsql, List<SqliteParameter> parameters, BinaryWriter w, List<Output> outputs = null)
+        {
+            bool isRpc = outputs != null;
             try
             {
                 string procedure = SqlTranslator.CreateProcedure(tsql);
@@ -305,8 +343,10 @@ namespace SqlServer
                     if (w != null) Done(w, 0xFD, 0, 0, 0);
                     return;
                 }
-                foreach (string statement in SqlTranslator.Translate(tsql))
+                foreach (string translated in SqlTranslator.Translate(tsql))
                 {
+                    List<string> assigned = new List<string>();
+                    string statement = SqlTranslator.Assignments(translated, assigned);
                     using (SqliteCommand cmd = new SqliteCommand(statement, db))
                     {
                         foreach (SqliteParameter p in parameters)
@@ -316,7 +356,11 @@ namespace SqlServer
                         {
                             long count = reader.RecordsAffected;
                             ushort cmdType = 0;
-                            if (reader.FieldCount > 0)
+                            if (assigned.Count > 0)
+                            {
+                                count = Assign(reader, assigned, parameters);
+                            }
+                            else if (reader.FieldCount > 0)
                             {
                                 count = Results(reader, w);
                                 cmdType = 0xC1;
@@ -324,11 +368,23 @@ namespace SqlServer
                             if (w != null) Done(w, (byte)(isRpc ? 0xFF : 0xFD), 0x11, cmdType, Math.Max(count, 0));
                         }
                     }
+                    if (Regex.IsMatch(statement, @"^create\s+table\s", RegexOptions.IgnoreCase)) Guard(statement);
                 }
                 if (w == null) return;
                 if (isRpc)
                 {
                     w.Write((byte)0x79); w.Write(0);
+                    foreach (Output output in outputs)
+                    {
+                        w.Write((byte)0xAC);
+                        w.Write(output.Ordinal);
+                        w.Write(BVarChar(output.Parameter.ParameterName));
+                        w.Write((byte)0x01);
+                        w.Write(0u);
+                        w.Write((ushort)0x0001);
+                        TypeInfo(w, output.Kind, output.Scale);
+                        WriteValue(w, output.Kind, output.Scale, output.Parameter.Value ?? DBNull.Value);
+                    }
                     Done(w, 0xFE, 0, 0, 0);
                 }
                 else
@@ -339,14 +395,15 @@ namespace SqlServer
             catch (SqliteException ex)
             {
                 if (w == null) throw;
-                Error(w, ex.Message.Replace("SQLite error" + Environment.NewLine, "").Trim());
+                // Mono.Data.Sqlite puts the name of SQLite's error code on a line before the message.
+                Error(w, Regex.Replace(ex.Message, @"^.*\r?\n", "").Trim());
                 Done(w, (byte)(isRpc ? 0xFE : 0xFD), 0x02, 0, 0);
             }
         }
 
         // ---- results ----
 
-        private enum Kind { Int, BigInt, Float, Decimal, DateTime, Text, Binary }
+        internal enum Kind { Int, BigInt, Float, Decimal, DateTime, Text, Binary }
 
         private static long Results(SqliteDataReader reader, BinaryWriter w)
         {
@@ -372,16 +429,7 @@ namespace SqlServer
                 kinds[i] = KindOf(reader.GetDataTypeName(i) ?? "", rows, i, out scales[i]);
                 w.Write(0u);
                 w.Write((ushort)0x0001);
-                switch (kinds[i])
-                {
-                    case Kind.Int: w.Write(new byte[] { 0x26, 4 }); break;
-                    case Kind.BigInt: w.Write(new byte[] { 0x26, 8 }); break;
-                    case Kind.Float: w.Write(new byte[] { 0x6D, 8 }); break;
-                    case Kind.Decimal: w.Write(new byte[] { 0x6A, 17, 38, (byte)scales[i] }); break;
-                    case Kind.DateTime: w.Write(new byte[] { 0x6F, 8 }); break;
-                    case Kind.Text: w.Write(new byte[] { 0xE7, 0xFF, 0xFF }); w.Write(collation); break;
-                    default: w.Write(new byte[] { 0xA5, 0xFF, 0xFF }); break;
-                }
+                TypeInfo(w, kinds[i], scales[i]);
                 w.Write(BVarChar(reader.GetName(i)));
             }
             foreach (object[] row in rows)
@@ -390,6 +438,60 @@ namespace SqlServer
                 for (int i = 0; i < n; i++) WriteValue(w, kinds[i], scales[i], row[i]);
             }
             return rows.Count;
+        }
+
+        private static void TypeInfo(BinaryWriter w, Kind kind, int scale)
+        {
+            switch (kind)
+            {
+                case Kind.Int: w.Write(new byte[] { 0x26, 4 }); break;
+                case Kind.BigInt: w.Write(new byte[] { 0x26, 8 }); break;
+                case Kind.Float: w.Write(new byte[] { 0x6D, 8 }); break;
+                case Kind.Decimal: w.Write(new byte[] { 0x6A, 17, 38, (byte)scale }); break;
+                case Kind.DateTime: w.Write(new byte[] { 0x6F, 8 }); break;
+                case Kind.Text: w.Write(new byte[] { 0xE7, 0xFF, 0xFF }); w.Write(collation); break;
+                default: w.Write(new byte[] { 0xA5, 0xFF, 0xFF }); break;
+            }
+        }
+
+        /// <summary>
+        /// select @a = x, @b = y ...: the first row's values go to those parameters, as T-SQL sets variables.
+        /// </summary>
+        private static long Assign(SqliteDataReader reader, List<string> assigned, List<SqliteParameter> parameters)
+        {
+            if (!reader.Read()) return 0;
+            for (int i = 0; i < assigned.Count; i++)
+                foreach (SqliteParameter p in parameters)
+                    if (string.Equals(p.ParameterName, assigned[i], StringComparison.OrdinalIgnoreCase)) p.Value = reader.GetValue(i);
+            return 1;
+        }
+
+        /// <summary>
+        /// SQL Server refuses text that is no number in an int or decimal column, and takes '' as 0 in an
+        /// int one; SQLite keeps such text as it is, so triggers on the new table refuse it or make it 0.
+        /// </summary>
+        private void Guard(string createTable)
+        {
+            string table = Regex.Match(createTable, @"^create\s+table\s+\[?(\w+)", RegexOptions.IgnoreCase).Groups[1].Value;
+            List<string[]> columns = new List<string[]>();
+            using (SqliteCommand cmd = new SqliteCommand("PRAGMA table_info(" + table + ")", db))
+            using (SqliteDataReader reader = cmd.ExecuteReader())
+                while (reader.Read()) columns.Add(new[] { reader.GetString(1), reader.GetString(2).ToLowerInvariant() });
+            foreach (string[] column in columns)
+            {
+                bool isInt = Regex.IsMatch(column[1], "^(tiny|small|big)?int$");
+                if (!isInt && !Regex.IsMatch(column[1], "^(decimal|numeric|money)")) continue;
+                string message = isInt ? "Conversion failed when converting the varchar value to data type int." : "Error converting data type varchar to numeric.";
+                foreach (string change in new[] { "insert", "update of [" + column[0] + "]" })
+                {
+                    string name = "[" + table + "_" + column[0] + "_" + change.Split(' ')[0];
+                    Exec("create trigger " + name + "_refused] before " + change + " on [" + table + "] when typeof(new.[" + column[0] + "])='text'"
+                        + (isInt ? " and new.[" + column[0] + "]<>''" : "") + " begin select raise(abort,'" + message + "'); end");
+                    if (isInt)
+                        Exec("create trigger " + name + "_zero] after " + change + " on [" + table + "] when new.[" + column[0] + "]=''"
+                            + " begin update [" + table + "] set [" + column[0] + "]=0 where rowid=new.rowid; end");
+                }
+            }
         }
 
         private static Kind KindOf(string declared, List<object[]> rows, int column, out int scale)
