@@ -100,7 +100,7 @@ namespace SqlServer
             this.stream = stream;
             db = new SqliteConnection("Data Source=" + dbFile + ";Journal Mode=WAL");
             db.Open();
-            Exec("PRAGMA journal_mode=WAL; PRAGMA busy_timeout=10000;");
+            Exec("PRAGMA busy_timeout=10000;");
             Exec("create table if not exists stub_procedures(name text primary key, body text)");
         }
 
