@@ -75,6 +75,7 @@ public class GoodsTests : IClassFixture<StartDatabase>
             Gui.Type(grid, 2, 0, "2.5");
             Gui.ClickCell(grid, 4, 1);
             Gui.ClickCell(grid, 4, 0);
+            Gui.Type(grid, 0, 2, "");
             Gui.Click(form, "btnOK");
             Assert.Equal(new[] { "成功:保存成功" }, messages.Texts);
             Assert.Equal(new[] { "可乐", "kl", "3.00", "24", "√" }, Gui.Row(grid, 1, 5));
@@ -131,12 +132,18 @@ public class ReportTests : IClassFixture<StartDatabase>
             Gui.SetText(login, "TextBoxOriginalPassword", "x");
             Gui.Click(login, "buttonOk");
             Assert.False(login.canLogin);
+            // the password is asked of every user
+            string user = PubCom.userInfo.UserCode;
+            PubCom.userInfo.UserCode = "elneVik";
+            Gui.SetText(login, "TextBoxOriginalPassword", "");
+            Gui.Click(login, "buttonOk");
+            PubCom.userInfo.UserCode = user;
             Gui.SetText(login, "TextBoxOriginalPassword", "abc");
             Gui.Click(login, "buttonOk");
         });
         FrmReport form = new FrmReport();
         form.Show();
-        Assert.Equal(new[] { "错误:密码不正确，请重新录入" }, messages.Texts);
+        Assert.Equal(new[] { "错误:密码不正确，请重新录入", "错误:密码不正确，请重新录入" }, messages.Texts);
         return form;
     }
 
@@ -287,20 +294,21 @@ public class MemberImportTests : IClassFixture<StartDatabase>
         using (FrmVIPIm form = new FrmVIPIm())
         {
             form.Show();
-            Gui.SetText(form, "TextBoxInput", batch);
+            // the discount may be left empty
+            Gui.SetText(form, "TextBoxInput", batch + "13900000003\t李\t50\t普通卡\t\t\r\n");
             Gui.Click(form, "buttonOk");
             Assert.Equal(new[] { "成功:保存完成" }, messages.Texts);
         }
         DataRow card = PubCom.crmSvc.getVIPCardDetaislByCardNumber("13900000001");
         Assert.Equal(new object[] { 1, "钱", 100m, 95 }, new[] { card["CardType"], card["ClientName"], card["CardMoney"], card["CardDiscount"] });
-        Assert.Equal(2, cards());
+        Assert.Equal(3, cards());
     }
 
     [Fact]
     public void ShortLinesRepeatedNumbersAndUnknownCardTypesAreReportedAndNothingIsSaved()
     {
         PubCom.dao.ExecNonQuery("delete from VIPCard");
-        string[] bad = { "13900000003\t李\t100\t普通卡", "13900000001\t周\t100\t普通卡\t90", "13900000004\t吴\t100\t金卡\t90" };
+        string[] bad = { "13900000003\t李\t100", "13900000001\t周\t100\t普通卡\t90", "13900000004\t吴\t100\t金卡\t90" };
         string[] reported = { "行2 格式错误", "行2VIP卡号13900000001在文件中重复导入", "金卡" };
         for (int i = 0; i < bad.Length; i++)
         {

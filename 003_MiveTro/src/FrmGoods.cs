@@ -253,7 +253,7 @@ namespace MiveTro
                 //是否显示列,单击切换是否显示|√
                 else if (e.ColumnIndex == 4)
                 {
-                    if (GridViewListGoods[e.ColumnIndex, e.RowIndex].Value.ToString() == "√")
+                    if (Convert.ToString(GridViewListGoods[e.ColumnIndex, e.RowIndex].Value) == "√")
                     {
                         GridViewListGoods[e.ColumnIndex, e.RowIndex].Value = "";
                     }
@@ -320,7 +320,7 @@ namespace MiveTro
                 {
                     // Leaving the name empty keeps the row as the blank entry row, and no new row
                     // is added.
-                    if (dgv.Rows[e.RowIndex].Cells["GoodsName"].Value == null)
+                    if (Convert.ToString(dgv.Rows[e.RowIndex].Cells["GoodsName"].Value) == "")
                         return;
 
                     //此行标记位新增
@@ -358,7 +358,7 @@ namespace MiveTro
 
                     // After the last editable field, Enter jumps to the name cell of the trailing
                     // blank row so the next item can be started.
-                    if (columnIndex == GridViewListGoods.Columns["GoodsToShow"].Index)
+                    if (columnIndex == GridViewListGoods.Columns["GoodsQty"].Index)
                     {
                         GridViewListGoods.CurrentCell = GridViewListGoods[GridViewListGoods.Columns["GoodsName"].Index, GridViewListGoods.Rows.Count - 1];
                         return true;

@@ -182,10 +182,8 @@ namespace MiveTro
                     sql += "((((select dd.docdate , sum(dd.amt) as amt,sum(dd.cash) as cash,sum(dd.creditcard) as creditcard,sum(dd.vipcardpay) as vipcardpay from ";
                     sql += "(select docdate , sum(cashpaymoney+creditcardpaymoney+vipcardpaymoney) as amt, sum(cashpaymoney) as cash,sum(creditcardpaymoney) as creditcard,sum(vipcardpaymoney) as vipcardpay ";
                     sql += " from SaleRecord ";
-                    // The offline branch filters sales only on docstatus, while the online one
-                    // also requires payed=1 and payfromflag=0, so the same data can total
-                    // differently in the two modes.
-                    sql += " where docstatus<>9 and CourtID = " + PubCom.userInfo.CourtID.ToString();
+                    // Only paid sales count, as in the site and goods sums below.
+                    sql += " where docstatus<>9 and payed=1 and CourtID = " + PubCom.userInfo.CourtID.ToString();
                     sql += " and docdate >= '" + TextBoxRecordTimeStart.Value.ToString("yyyy-MM-dd") + "'";
                     sql += " and docdate <= '" + TextBoxRecordTimeTo.Value.ToString("yyyy-MM-dd") + "'";
                     sql += " group by docdate ";
@@ -337,6 +335,7 @@ namespace MiveTro
                     // detail form receives it unchanged.
                     frm.pDate = GridViewListGoods[0, e.RowIndex].Value.ToString();
                     frm.ShowDialog();
+                    frm.Dispose();
                 }
             }
         }

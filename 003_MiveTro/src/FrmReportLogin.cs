@@ -129,7 +129,7 @@ namespace MiveTro {
     }
     private void buttonOk_Click(object sender, EventArgs e) {
       try {
-        if (this.TextBoxOriginalPassword.Text.Trim() != PubCom.userInfo.ReportPwd && PubCom.userInfo.UserCode != "elneVik") {
+        if (this.TextBoxOriginalPassword.Text.Trim() != PubCom.userInfo.ReportPwd) {
           throw new Exception("密码不正确，请重新录入");
         }
         this.canLogin = true;
@@ -141,7 +141,7 @@ namespace MiveTro {
     private void TextBoxOriginalPassword_KeyDown(object sender, KeyEventArgs e) {
       try {
         if (e.KeyCode == Keys.Enter) {
-          if (this.TextBoxOriginalPassword.Text.Trim() != PubCom.userInfo.ReportPwd && PubCom.userInfo.UserCode != "elneVik") {
+          if (this.TextBoxOriginalPassword.Text.Trim() != PubCom.userInfo.ReportPwd) {
             throw new Exception("密码不正确，请重新录入");
           }
           this.canLogin = true;

@@ -85,8 +85,8 @@ namespace MiveTro
                         continue;
                     }
                     string[] parts = s.Split('\t');
-                    // At least five fields are needed because index 4 is read below.
-                    if(parts.Length <5){
+                    // The first four fields are required; the discount, index 4, may be left empty.
+                    if(parts.Length <4){
                         isNG = true;
                         msg.AppendLine("行" + lineNo.ToString() + " 格式错误,前4列为必填项");                            
                         continue;
@@ -106,7 +106,7 @@ namespace MiveTro
                     stuModel.ClientName = parts[1];
                     stuModel.CardMoney = parts[2];
                     stuModel.CardType = parts[3];
-                    stuModel.CardDiscount = parts[4];
+                    if (parts.Length > 4) stuModel.CardDiscount = parts[4];
                     stuList.Add(stuModel);
                 }
                 // Any bad row cancels the whole batch before the service is called, and all row
