@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using DataAccessLayer;
 using RalmeRex;
 using Xunit;
 
@@ -19,6 +20,8 @@ public class DAOTests : IClassFixture<Database>
     [Fact]
     public void QueriesReturnTheRowsTheStatementsWrote()
     {
+        // a DAO made later for another database leaves this one's connection alone
+        new DAO(true, "Data Source=127.0.0.1,1;Initial Catalog=other;User ID=sa;Password=any;");
         Assert.Equal(1, PubCom.dao.ExecNonQuery("insert into pcctv(id,pcctvname) values('11','北京')"));
         Assert.Equal(1, PubCom.dao.ExecNonQuery("insert into pcctv(id,pcctvname) values(@id,@name)", CommandType.Text, new SqlParameter("@id", "12"), new SqlParameter("@name", "天津")));
         Assert.Equal("北京", PubCom.dao.ExecQuery("select id,pcctvname from pcctv where id='11'").Rows[0]["pcctvname"]);

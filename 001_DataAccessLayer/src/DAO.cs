@@ -11,7 +11,7 @@ namespace DataAccessLayer
     public class DAO : IDisposable
     {
         #region 字段
-        private static string connectionString;
+        private string connectionString;
         private DbProviderFactory provider;
         #endregion
 
@@ -112,12 +112,14 @@ namespace DataAccessLayer
             cmd.Connection = conn;
             cmd.CommandType = cmdType;
             cmd.CommandText = text;
-            if (sqlParams != null) cmd.Parameters.AddRange(sqlParams);
+            addParameters(cmd, sqlParams);
             try
             {
                 conn.Open();
-                DbDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-                table.Load(reader);
+                using (DbDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
+                {
+                    table.Load(reader);
+                }
                 return table;
             }
             catch (DbException E)
@@ -125,6 +127,11 @@ namespace DataAccessLayer
                 conn.Close();
                 conn.Dispose();
                 throw new Exception(E.Message);
+            }
+            finally
+            {
+                cmd.Dispose();
+                conn.Dispose();
             }
         }
 
@@ -211,7 +218,7 @@ namespace DataAccessLayer
                     command.CommandText = text;
                     command.CommandType = cmdType; 
                     command.CommandTimeout = connection.ConnectionTimeout;
-                    if (sqlParams != null) command.Parameters.AddRange(sqlParams);
+                    addParameters(command, sqlParams);
                     try
                     {
                         connection.Open();
@@ -245,7 +252,7 @@ namespace DataAccessLayer
                     command.CommandText = text;
                     command.CommandType = CommandType.StoredProcedure;
                     command.CommandTimeout = connection.ConnectionTimeout;
-                    if (sqlParams != null) command.Parameters.AddRange(sqlParams);
+                    addParameters(command, sqlParams);
                     try
                     {
                         connection.Open();
@@ -350,6 +357,27 @@ namespace DataAccessLayer
                 return ExecNonQuery(SQLHelper.generateDeleteSQL(tableName, keys));
             }
 
+        }
+
+        /// <summary>
+        /// Adds the parameters to the command: as they are for SQL Server, else copied into the
+        /// provider's own parameters, since an OLE DB command takes no SqlParameter.
+        /// </summary>
+        private void addParameters(DbCommand command, SqlParameter[] sqlParams)
+        {
+            if (sqlParams == null) return;
+            if (command is SqlCommand)
+            {
+                command.Parameters.AddRange(sqlParams);
+                return;
+            }
+            foreach (SqlParameter sqlParam in sqlParams)
+            {
+                DbParameter param = command.CreateParameter();
+                param.ParameterName = sqlParam.ParameterName;
+                param.Value = sqlParam.Value;
+                command.Parameters.Add(param);
+            }
         }
         #endregion
     }
