@@ -45,8 +45,11 @@ public class CourtSvcTests : IClassFixture<Database>
         Assert.Equal(0, svc.getCourtByContactTel(id, "139"));
 
         svc.updateCourt(new Hashtable { { "CourtName", "二号馆" } }, new Hashtable { { "CourtID", svc.CourtID } });
+        // a second phone, address and area left null load as empty
+        PubCom.dao.ExecNonQuery("update Court set ContactTel1=null,CourtAddress=null,Area=null where CourtID=" + id);
         svc.getCourt(id);
         Assert.Equal("二号馆", svc.CourtName);
+        Assert.Equal(new[] { "", "", "" }, new[] { svc.ContactTel1, svc.CourtAddress, svc.AreaText });
 
         PubCom.dao.ExecNonQuery("insert into RPwd(CourtID,RPwd) values(" + id + ",'123')");
         svc.updateCourtUser(new Hashtable { { "CourtID", svc.CourtID } }, new Hashtable { { "CourtID", svc.CourtID }, { "UserCode", "op2" }, { "UserPwd", "x" } });

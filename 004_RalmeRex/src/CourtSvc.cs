@@ -230,18 +230,18 @@ namespace RalmeRex
                 endTime = (string)row["EndTime"];
                 initFlag = (int)row["InitFlag"];
 
-                province = (string)row["Province"];
-                city = (string)row["City"];
-                area = (string)row["Area"];
+                province = row["Province"].ToString();
+                city = row["City"].ToString();
+                area = row["Area"].ToString();
 
-                provinceText = (string)row["ProvinceText"];
-                cityText = (string)row["CityText"];
-                areaText = (string)row["AreaText"];
+                provinceText = row["ProvinceText"].ToString();
+                cityText = row["CityText"].ToString();
+                areaText = row["AreaText"].ToString();
 
-                courtAddress = (string)row["CourtAddress"];
-                contactPerson = (string)row["ContactPerson"];
-                contactTel = (string)row["ContactTel"];
-                contactTel1 = (string)row["ContactTel1"];
+                courtAddress = row["CourtAddress"].ToString();
+                contactPerson = row["ContactPerson"].ToString();
+                contactTel = row["ContactTel"].ToString();
+                contactTel1 = row["ContactTel1"].ToString();
                 printFlag = (int)row["printFlag"];
                 if (SystemHub.isOnline)
                 {
