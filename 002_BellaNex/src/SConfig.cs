@@ -65,8 +65,15 @@ namespace BellaNex
             // each.
             XmlSerializer ser = new XmlSerializer(typeof(SConfig));
             StreamReader reader = new StreamReader(file);
-            SConfig config = ser.Deserialize(reader) as SConfig;
-            reader.Close();
+            SConfig config;
+            try
+            {
+                config = ser.Deserialize(reader) as SConfig;
+            }
+            finally
+            {
+                reader.Close();
+            }
 
             return config;
         }
