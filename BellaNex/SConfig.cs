@@ -46,7 +46,7 @@ namespace BellaNex
         }
 
         /// <summary>
-        /// 法院编码
+        /// 场馆编码
         /// </summary>
         public string CourtCode
         {

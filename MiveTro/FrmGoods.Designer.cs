@@ -36,7 +36,7 @@ namespace MiveTro
             this.timerTime = new System.Windows.Forms.Timer(this.components);
             this.panelM = new System.Windows.Forms.Panel();
             this.btnOK = new System.Windows.Forms.Button();
-            this.btnCanle = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
             this.GridViewListGoods = new System.Windows.Forms.DataGridView();
             this.panelM.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.GridViewListGoods)).BeginInit();
@@ -56,7 +56,7 @@ namespace MiveTro
             // 
             this.panelM.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.panelM.Controls.Add(this.btnOK);
-            this.panelM.Controls.Add(this.btnCanle);
+            this.panelM.Controls.Add(this.btnCancel);
             this.panelM.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panelM.Location = new System.Drawing.Point(0, 461);
             this.panelM.Name = "panelM";
@@ -76,18 +76,18 @@ namespace MiveTro
             this.btnOK.UseVisualStyleBackColor = false;
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             // 
-            // btnCanle
+            // btnCancel
             // 
-            this.btnCanle.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(241)))), ((int)(((byte)(246)))), ((int)(((byte)(255)))));
-            this.btnCanle.Font = new System.Drawing.Font("宋体", 14.25F);
-            this.btnCanle.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(63)))), ((int)(((byte)(86)))), ((int)(((byte)(135)))));
-            this.btnCanle.Location = new System.Drawing.Point(386, 9);
-            this.btnCanle.Name = "btnCanle";
-            this.btnCanle.Size = new System.Drawing.Size(132, 47);
-            this.btnCanle.TabIndex = 270;
-            this.btnCanle.Text = "退出";
-            this.btnCanle.UseVisualStyleBackColor = false;
-            this.btnCanle.Click += new System.EventHandler(this.btnCanle_Click);
+            this.btnCancel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(241)))), ((int)(((byte)(246)))), ((int)(((byte)(255)))));
+            this.btnCancel.Font = new System.Drawing.Font("宋体", 14.25F);
+            this.btnCancel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(63)))), ((int)(((byte)(86)))), ((int)(((byte)(135)))));
+            this.btnCancel.Location = new System.Drawing.Point(386, 9);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(132, 47);
+            this.btnCancel.TabIndex = 270;
+            this.btnCancel.Text = "退出";
+            this.btnCancel.UseVisualStyleBackColor = false;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // GridViewListGoods
             // 
@@ -150,7 +150,7 @@ namespace MiveTro
             this.Name = "FrmGoods";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "商品维护";
-            this.Load += new System.EventHandler(this.FrmGoodsSale_Load);
+            this.Load += new System.EventHandler(this.FrmGoods_Load);
             this.panelM.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.GridViewListGoods)).EndInit();
             this.ResumeLayout(false);
@@ -167,6 +167,6 @@ namespace MiveTro
         private System.Windows.Forms.Panel panelM;
         private System.Windows.Forms.DataGridView GridViewListGoods;
         private System.Windows.Forms.Button btnOK;
-        private System.Windows.Forms.Button btnCanle;
+        private System.Windows.Forms.Button btnCancel;
     }
 }

@@ -75,7 +75,7 @@ namespace MiveTro
             // from the service. Save uses it to choose between insert and update.
             GridViewListGoods.Columns[6].Visible = false;
         }
-        private void FrmGoodsSale_Load(object sender, EventArgs e)
+        private void FrmGoods_Load(object sender, EventArgs e)
         {
             try
             {
@@ -338,7 +338,7 @@ namespace MiveTro
             }
         }
 
-        private void btnCanle_Click(object sender, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             this.Close();
         }

@@ -35,7 +35,7 @@ namespace MiveTro
             this.labelContactPerson = new System.Windows.Forms.Label();
             this.labelCourtType = new System.Windows.Forms.Label();
             this.labelCourtName = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonEditCourt = new System.Windows.Forms.Button();
             this.label19 = new System.Windows.Forms.Label();
             this.label8 = new System.Windows.Forms.Label();
             this.label7 = new System.Windows.Forms.Label();
@@ -47,10 +47,10 @@ namespace MiveTro
             this.label12 = new System.Windows.Forms.Label();
             this.TextBoxRecordTimeTo = new System.Windows.Forms.DateTimePicker();
             this.TextBoxRecordTimeStart = new System.Windows.Forms.DateTimePicker();
-            this.btnCanle = new System.Windows.Forms.Button();
-            this.GridViewListGoods = new System.Windows.Forms.DataGridView();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.GridViewListReport = new System.Windows.Forms.DataGridView();
             this.panelM.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.GridViewListGoods)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.GridViewListReport)).BeginInit();
             this.SuspendLayout();
             // 
             // timer1
@@ -72,7 +72,7 @@ namespace MiveTro
             this.panelM.Controls.Add(this.labelContactPerson);
             this.panelM.Controls.Add(this.labelCourtType);
             this.panelM.Controls.Add(this.labelCourtName);
-            this.panelM.Controls.Add(this.button1);
+            this.panelM.Controls.Add(this.buttonEditCourt);
             this.panelM.Controls.Add(this.label19);
             this.panelM.Controls.Add(this.label8);
             this.panelM.Controls.Add(this.label7);
@@ -84,7 +84,7 @@ namespace MiveTro
             this.panelM.Controls.Add(this.label12);
             this.panelM.Controls.Add(this.TextBoxRecordTimeTo);
             this.panelM.Controls.Add(this.TextBoxRecordTimeStart);
-            this.panelM.Controls.Add(this.btnCanle);
+            this.panelM.Controls.Add(this.btnCancel);
             this.panelM.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelM.Location = new System.Drawing.Point(0, 0);
             this.panelM.Name = "panelM";
@@ -159,18 +159,18 @@ namespace MiveTro
             this.labelCourtName.TabIndex = 285;
             this.labelCourtName.Text = "场馆名称";
             // 
-            // button1
+            // buttonEditCourt
             // 
-            this.button1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(241)))), ((int)(((byte)(246)))), ((int)(((byte)(255)))));
-            this.button1.Font = new System.Drawing.Font("宋体", 14.25F);
-            this.button1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(63)))), ((int)(((byte)(86)))), ((int)(((byte)(135)))));
-            this.button1.Location = new System.Drawing.Point(856, 8);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(132, 47);
-            this.button1.TabIndex = 284;
-            this.button1.Text = "修改资料";
-            this.button1.UseVisualStyleBackColor = false;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.buttonEditCourt.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(241)))), ((int)(((byte)(246)))), ((int)(((byte)(255)))));
+            this.buttonEditCourt.Font = new System.Drawing.Font("宋体", 14.25F);
+            this.buttonEditCourt.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(63)))), ((int)(((byte)(86)))), ((int)(((byte)(135)))));
+            this.buttonEditCourt.Location = new System.Drawing.Point(856, 8);
+            this.buttonEditCourt.Name = "buttonEditCourt";
+            this.buttonEditCourt.Size = new System.Drawing.Size(132, 47);
+            this.buttonEditCourt.TabIndex = 284;
+            this.buttonEditCourt.Text = "修改资料";
+            this.buttonEditCourt.UseVisualStyleBackColor = false;
+            this.buttonEditCourt.Click += new System.EventHandler(this.buttonEditCourt_Click);
             // 
             // label19
             // 
@@ -294,27 +294,27 @@ namespace MiveTro
             this.TextBoxRecordTimeStart.Size = new System.Drawing.Size(158, 29);
             this.TextBoxRecordTimeStart.TabIndex = 271;
             // 
-            // btnCanle
+            // btnCancel
             // 
-            this.btnCanle.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(241)))), ((int)(((byte)(246)))), ((int)(((byte)(255)))));
-            this.btnCanle.Font = new System.Drawing.Font("宋体", 14.25F);
-            this.btnCanle.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(63)))), ((int)(((byte)(86)))), ((int)(((byte)(135)))));
-            this.btnCanle.Location = new System.Drawing.Point(856, 125);
-            this.btnCanle.Name = "btnCanle";
-            this.btnCanle.Size = new System.Drawing.Size(132, 47);
-            this.btnCanle.TabIndex = 270;
-            this.btnCanle.Text = "退出";
-            this.btnCanle.UseVisualStyleBackColor = false;
-            this.btnCanle.Click += new System.EventHandler(this.btnCanle_Click);
+            this.btnCancel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(241)))), ((int)(((byte)(246)))), ((int)(((byte)(255)))));
+            this.btnCancel.Font = new System.Drawing.Font("宋体", 14.25F);
+            this.btnCancel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(63)))), ((int)(((byte)(86)))), ((int)(((byte)(135)))));
+            this.btnCancel.Location = new System.Drawing.Point(856, 125);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(132, 47);
+            this.btnCancel.TabIndex = 270;
+            this.btnCancel.Text = "退出";
+            this.btnCancel.UseVisualStyleBackColor = false;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
-            // GridViewListGoods
+            // GridViewListReport
             // 
-            this.GridViewListGoods.AllowUserToAddRows = false;
+            this.GridViewListReport.AllowUserToAddRows = false;
             dataGridViewCellStyle1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(241)))), ((int)(((byte)(246)))), ((int)(((byte)(255)))));
-            this.GridViewListGoods.AlternatingRowsDefaultCellStyle = dataGridViewCellStyle1;
-            this.GridViewListGoods.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
-            this.GridViewListGoods.BackgroundColor = System.Drawing.Color.White;
-            this.GridViewListGoods.ClipboardCopyMode = System.Windows.Forms.DataGridViewClipboardCopyMode.EnableAlwaysIncludeHeaderText;
+            this.GridViewListReport.AlternatingRowsDefaultCellStyle = dataGridViewCellStyle1;
+            this.GridViewListReport.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+            this.GridViewListReport.BackgroundColor = System.Drawing.Color.White;
+            this.GridViewListReport.ClipboardCopyMode = System.Windows.Forms.DataGridViewClipboardCopyMode.EnableAlwaysIncludeHeaderText;
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(223)))), ((int)(((byte)(234)))), ((int)(((byte)(251)))));
             dataGridViewCellStyle2.Font = new System.Drawing.Font("宋体", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
@@ -322,9 +322,9 @@ namespace MiveTro
             dataGridViewCellStyle2.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
-            this.GridViewListGoods.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle2;
-            this.GridViewListGoods.ColumnHeadersHeight = 28;
-            this.GridViewListGoods.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            this.GridViewListReport.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle2;
+            this.GridViewListReport.ColumnHeadersHeight = 28;
+            this.GridViewListReport.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             dataGridViewCellStyle3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle3.BackColor = System.Drawing.SystemColors.Window;
             dataGridViewCellStyle3.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
@@ -332,12 +332,12 @@ namespace MiveTro
             dataGridViewCellStyle3.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle3.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle3.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
-            this.GridViewListGoods.DefaultCellStyle = dataGridViewCellStyle3;
-            this.GridViewListGoods.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.GridViewListGoods.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
-            this.GridViewListGoods.EnableHeadersVisualStyles = false;
-            this.GridViewListGoods.Location = new System.Drawing.Point(0, 180);
-            this.GridViewListGoods.Name = "GridViewListGoods";
+            this.GridViewListReport.DefaultCellStyle = dataGridViewCellStyle3;
+            this.GridViewListReport.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.GridViewListReport.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.GridViewListReport.EnableHeadersVisualStyles = false;
+            this.GridViewListReport.Location = new System.Drawing.Point(0, 180);
+            this.GridViewListReport.Name = "GridViewListReport";
             dataGridViewCellStyle4.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle4.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(223)))), ((int)(((byte)(234)))), ((int)(((byte)(251)))));
             dataGridViewCellStyle4.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
@@ -345,14 +345,14 @@ namespace MiveTro
             dataGridViewCellStyle4.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle4.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle4.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
-            this.GridViewListGoods.RowHeadersDefaultCellStyle = dataGridViewCellStyle4;
-            this.GridViewListGoods.RowHeadersVisible = false;
-            this.GridViewListGoods.RowHeadersWidth = 40;
-            this.GridViewListGoods.RowTemplate.Height = 30;
-            this.GridViewListGoods.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.GridViewListGoods.Size = new System.Drawing.Size(1001, 422);
-            this.GridViewListGoods.TabIndex = 266;
-            this.GridViewListGoods.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.GridViewListGoods_CellDoubleClick);
+            this.GridViewListReport.RowHeadersDefaultCellStyle = dataGridViewCellStyle4;
+            this.GridViewListReport.RowHeadersVisible = false;
+            this.GridViewListReport.RowHeadersWidth = 40;
+            this.GridViewListReport.RowTemplate.Height = 30;
+            this.GridViewListReport.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.GridViewListReport.Size = new System.Drawing.Size(1001, 422);
+            this.GridViewListReport.TabIndex = 266;
+            this.GridViewListReport.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.GridViewListReport_CellClick);
             // 
             // FrmReport
             // 
@@ -360,17 +360,17 @@ namespace MiveTro
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.ClientSize = new System.Drawing.Size(1001, 602);
-            this.Controls.Add(this.GridViewListGoods);
+            this.Controls.Add(this.GridViewListReport);
             this.Controls.Add(this.panelM);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
             this.Name = "FrmReport";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "报表";
-            this.Load += new System.EventHandler(this.FrmGoodsSale_Load);
+            this.Load += new System.EventHandler(this.FrmReport_Load);
             this.panelM.ResumeLayout(false);
             this.panelM.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.GridViewListGoods)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.GridViewListReport)).EndInit();
             this.ResumeLayout(false);
 
         }
@@ -383,8 +383,8 @@ namespace MiveTro
         private System.ComponentModel.BackgroundWorker backgroundWorker1;
         private System.Windows.Forms.Timer timerTime;
         private System.Windows.Forms.Panel panelM;
-        private System.Windows.Forms.DataGridView GridViewListGoods;
-        private System.Windows.Forms.Button btnCanle;
+        private System.Windows.Forms.DataGridView GridViewListReport;
+        private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Label label12;
         private System.Windows.Forms.DateTimePicker TextBoxRecordTimeTo;
         private System.Windows.Forms.DateTimePicker TextBoxRecordTimeStart;
@@ -396,7 +396,7 @@ namespace MiveTro
         private System.Windows.Forms.Label label7;
         private System.Windows.Forms.Label label8;
         private System.Windows.Forms.Label labelCourtName;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button buttonEditCourt;
         private System.Windows.Forms.Label label19;
         private System.Windows.Forms.Label labelCourtType;
         private System.Windows.Forms.Label labelContactPerson;

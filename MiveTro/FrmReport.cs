@@ -23,49 +23,49 @@ namespace MiveTro
         /// </summary>
         private void initGridViewList()
         {
-            GridViewListGoods.AutoGenerateColumns = false;
-            GridViewListGoods.ColumnCount = 8;
-            GridViewListGoods.Columns[0].HeaderText = "日期";
-            GridViewListGoods.Columns[0].DataPropertyName = "docdate";
-            GridViewListGoods.Columns[0].Name = "docdate";
+            GridViewListReport.AutoGenerateColumns = false;
+            GridViewListReport.ColumnCount = 8;
+            GridViewListReport.Columns[0].HeaderText = "日期";
+            GridViewListReport.Columns[0].DataPropertyName = "docdate";
+            GridViewListReport.Columns[0].Name = "docdate";
 
-            GridViewListGoods.Columns[1].HeaderText = "金额";
-            GridViewListGoods.Columns[1].DataPropertyName = "amt";
-            GridViewListGoods.Columns[1].Name = "amt";
+            GridViewListReport.Columns[1].HeaderText = "金额";
+            GridViewListReport.Columns[1].DataPropertyName = "amt";
+            GridViewListReport.Columns[1].Name = "amt";
 
-            GridViewListGoods.Columns[2].HeaderText = "现金";
-            GridViewListGoods.Columns[2].DataPropertyName = "cash";
-            GridViewListGoods.Columns[2].Name = "cash";
+            GridViewListReport.Columns[2].HeaderText = "现金";
+            GridViewListReport.Columns[2].DataPropertyName = "cash";
+            GridViewListReport.Columns[2].Name = "cash";
 
-            GridViewListGoods.Columns[3].HeaderText = "银行卡";
-            GridViewListGoods.Columns[3].DataPropertyName = "creditcard";
-            GridViewListGoods.Columns[3].Name = "creditcard";
+            GridViewListReport.Columns[3].HeaderText = "银行卡";
+            GridViewListReport.Columns[3].DataPropertyName = "creditcard";
+            GridViewListReport.Columns[3].Name = "creditcard";
 
-            GridViewListGoods.Columns[4].HeaderText = "会员卡消费";
-            GridViewListGoods.Columns[4].DataPropertyName = "vipcardpay";
-            GridViewListGoods.Columns[4].Name = "vipcardpay";
+            GridViewListReport.Columns[4].HeaderText = "会员卡消费";
+            GridViewListReport.Columns[4].DataPropertyName = "vipcardpay";
+            GridViewListReport.Columns[4].Name = "vipcardpay";
 
-            GridViewListGoods.Columns[5].HeaderText = "充值";
-            GridViewListGoods.Columns[5].DataPropertyName = "czamt";
-            GridViewListGoods.Columns[5].Name = "czamt";
+            GridViewListReport.Columns[5].HeaderText = "充值";
+            GridViewListReport.Columns[5].DataPropertyName = "czamt";
+            GridViewListReport.Columns[5].Name = "czamt";
 
             
-            GridViewListGoods.Columns[6].HeaderText = "场租";
-            GridViewListGoods.Columns[6].DataPropertyName = "siteamt";
-            GridViewListGoods.Columns[6].Name = "siteamt";
+            GridViewListReport.Columns[6].HeaderText = "场租";
+            GridViewListReport.Columns[6].DataPropertyName = "siteamt";
+            GridViewListReport.Columns[6].Name = "siteamt";
 
-            GridViewListGoods.Columns[7].HeaderText = "商品";
-            GridViewListGoods.Columns[7].DataPropertyName = "goodamt";
-            GridViewListGoods.Columns[7].Name = "goodamt";
+            GridViewListReport.Columns[7].HeaderText = "商品";
+            GridViewListReport.Columns[7].DataPropertyName = "goodamt";
+            GridViewListReport.Columns[7].Name = "goodamt";
 
-            GridViewListGoods.ReadOnly = true;
+            GridViewListReport.ReadOnly = true;
         }
         #endregion
 
         /// <summary>
         /// 初始化界面
         /// </summary>
-        private void FrmGoodsSale_Load(object sender, EventArgs e)
+        private void FrmReport_Load(object sender, EventArgs e)
         {
             try
             {
@@ -220,7 +220,7 @@ namespace MiveTro
 
                 // Clearing the rows first keeps repeated queries from stacking results and old
                 // totals rows.
-                GridViewListGoods.RowCount = 0;
+                GridViewListReport.RowCount = 0;
 
                 double dblAmt = 0;
                 double dblCash= 0;
@@ -230,7 +230,7 @@ namespace MiveTro
                 // Rental total is decimal because it accumulates the decimal values derived per
                 // row; the others accumulate parsed doubles and may show binary rounding digits in
                 // the totals row.
-                decimal dblSiteamt= 0;
+                decimal decSiteamt= 0;
                 double dblGoodamt = 0;
 
                 // With no rows, nothing is added, not even a totals row, so the grid is left
@@ -239,16 +239,16 @@ namespace MiveTro
                 {
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
-                        GridViewListGoods.Rows.Add();
-                        int rowIndex = GridViewListGoods.Rows.Count - 1;
+                        GridViewListReport.Rows.Add();
+                        int rowIndex = GridViewListReport.Rows.Count - 1;
 
-                        GridViewListGoods.Rows[rowIndex].Cells["docdate"].Value = dt.Rows[i]["docdate"].ToString();
-                        GridViewListGoods.Rows[rowIndex].Cells["amt"].Value = dt.Rows[i]["amt"].ToString();
-                        GridViewListGoods.Rows[rowIndex].Cells["cash"].Value = dt.Rows[i]["cash"].ToString();
-                        GridViewListGoods.Rows[rowIndex].Cells["creditcard"].Value = dt.Rows[i]["creditcard"].ToString();
-                        GridViewListGoods.Rows[rowIndex].Cells["vipcardpay"].Value = dt.Rows[i]["vipcardpay"].ToString();
-                        GridViewListGoods.Rows[rowIndex].Cells["czamt"].Value = dt.Rows[i]["czamt"].ToString();
-                        GridViewListGoods.Rows[rowIndex].Cells["goodamt"].Value = dt.Rows[i]["goodamt"].ToString();
+                        GridViewListReport.Rows[rowIndex].Cells["docdate"].Value = dt.Rows[i]["docdate"].ToString();
+                        GridViewListReport.Rows[rowIndex].Cells["amt"].Value = dt.Rows[i]["amt"].ToString();
+                        GridViewListReport.Rows[rowIndex].Cells["cash"].Value = dt.Rows[i]["cash"].ToString();
+                        GridViewListReport.Rows[rowIndex].Cells["creditcard"].Value = dt.Rows[i]["creditcard"].ToString();
+                        GridViewListReport.Rows[rowIndex].Cells["vipcardpay"].Value = dt.Rows[i]["vipcardpay"].ToString();
+                        GridViewListReport.Rows[rowIndex].Cells["czamt"].Value = dt.Rows[i]["czamt"].ToString();
+                        GridViewListReport.Rows[rowIndex].Cells["goodamt"].Value = dt.Rows[i]["goodamt"].ToString();
                         decimal vsiteamt = 0;
                         // The rental figure shown is not the queried siteamt: it is derived as
                         // total minus top-ups minus goods, so it absorbs any takings not booked as
@@ -256,27 +256,27 @@ namespace MiveTro
                         // decimal.Parse throws if a value is empty, so one bad row aborts the
                         // whole grid.
                         vsiteamt = decimal.Parse(dt.Rows[i]["amt"].ToString()) - decimal.Parse(dt.Rows[i]["czamt"].ToString()) - decimal.Parse(dt.Rows[i]["goodamt"].ToString());
-                        GridViewListGoods.Rows[rowIndex].Cells["siteamt"].Value = vsiteamt;
+                        GridViewListReport.Rows[rowIndex].Cells["siteamt"].Value = vsiteamt;
 
                         dblAmt += double.Parse(dt.Rows[i]["amt"].ToString());
                         dblCash += double.Parse(dt.Rows[i]["cash"].ToString());
                         dblCreditCard += double.Parse(dt.Rows[i]["creditcard"].ToString());
                         dblVipCardPay += double.Parse(dt.Rows[i]["vipcardpay"].ToString());
                         dblCzamt += double.Parse(dt.Rows[i]["czamt"].ToString());
-                        dblSiteamt += vsiteamt;
+                        decSiteamt += vsiteamt;
                         dblGoodamt += double.Parse(dt.Rows[i]["goodamt"].ToString());
                     }
 
-                    GridViewListGoods.Rows.Add();
-                    int j = GridViewListGoods.Rows.Count - 1;
-                    GridViewListGoods.Rows[j].Cells["docdate"].Value = "合计";
-                    GridViewListGoods.Rows[j].Cells["amt"].Value = dblAmt;
-                    GridViewListGoods.Rows[j].Cells["cash"].Value = dblCash;
-                    GridViewListGoods.Rows[j].Cells["creditcard"].Value =dblCreditCard;
-                    GridViewListGoods.Rows[j].Cells["vipcardpay"].Value = dblVipCardPay;
-                    GridViewListGoods.Rows[j].Cells["czamt"].Value = dblCzamt;
-                    GridViewListGoods.Rows[j].Cells["siteamt"].Value = dblSiteamt;
-                    GridViewListGoods.Rows[j].Cells["goodamt"].Value = dblGoodamt;
+                    GridViewListReport.Rows.Add();
+                    int j = GridViewListReport.Rows.Count - 1;
+                    GridViewListReport.Rows[j].Cells["docdate"].Value = "合计";
+                    GridViewListReport.Rows[j].Cells["amt"].Value = dblAmt;
+                    GridViewListReport.Rows[j].Cells["cash"].Value = dblCash;
+                    GridViewListReport.Rows[j].Cells["creditcard"].Value =dblCreditCard;
+                    GridViewListReport.Rows[j].Cells["vipcardpay"].Value = dblVipCardPay;
+                    GridViewListReport.Rows[j].Cells["czamt"].Value = dblCzamt;
+                    GridViewListReport.Rows[j].Cells["siteamt"].Value = decSiteamt;
+                    GridViewListReport.Rows[j].Cells["goodamt"].Value = dblGoodamt;
                 }
             }
             catch (Exception ex)
@@ -287,7 +287,7 @@ namespace MiveTro
             }
         }
 
-        private void btnCanle_Click(object sender, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             this.Close();
         }
@@ -314,11 +314,11 @@ namespace MiveTro
             frm.Dispose();
         }
 
-        private void GridViewListGoods_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        private void GridViewListReport_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             // The last grid row is the totals row, so RowCount-1 is excluded to avoid opening a
             // detail for the text "合计" as a date.
-            if (e.RowIndex >= 0 && e.RowIndex < GridViewListGoods.RowCount-1)
+            if (e.RowIndex >= 0 && e.RowIndex < GridViewListReport.RowCount-1)
             {
                 // Only cash, bank card and member card columns (2, 3, 4) open a detail; paytype 0,
                 // 1, 2 follows that column order, so reordering columns in initGridViewList
@@ -333,7 +333,7 @@ namespace MiveTro
                     frm.paytype = paytype;
                     // Column 0 holds the date as the string produced from the query, and the
                     // detail form receives it unchanged.
-                    frm.pDate = GridViewListGoods[0, e.RowIndex].Value.ToString();
+                    frm.pDate = GridViewListReport[0, e.RowIndex].Value.ToString();
                     frm.ShowDialog();
                     frm.Dispose();
                 }
@@ -344,7 +344,7 @@ namespace MiveTro
         /// After the venue details are edited the labels are refreshed from the shared venue
         /// service, so the edit must have updated it before the dialog closes.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonEditCourt_Click(object sender, EventArgs e)
         {
             FrmEditCourt frm = new FrmEditCourt();
             frm.ShowDialog();

@@ -12,7 +12,7 @@ namespace MiveTro {
   public class FrmReportLogin : Form   {
     private Button buttonOk;
     private Label label3;
-    private TextBox TextBoxOriginalPassword;
+    private TextBox TextBoxPassword;
     private Button buttonExit;
     public bool canLogin = false;
 
@@ -54,7 +54,7 @@ namespace MiveTro {
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmReportLogin));
       this.buttonOk = new Button();
       this.label3 = new System.Windows.Forms.Label();
-      this.TextBoxOriginalPassword = new TextBox();
+      this.TextBoxPassword = new TextBox();
       this.buttonExit = new Button();
       this.SuspendLayout();
       // 
@@ -81,16 +81,16 @@ namespace MiveTro {
       this.label3.TabIndex = 56;
       this.label3.Text = "财务报表密码:";
       // 
-      // TextBoxOriginalPassword
+      // TextBoxPassword
       // 
-      this.TextBoxOriginalPassword.BackColor = Color.White;
-      this.TextBoxOriginalPassword.Font = new Font("宋体", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((System.Byte)(134)));
-      this.TextBoxOriginalPassword.Location = new Point(89, 68);
-      this.TextBoxOriginalPassword.Name = "TextBoxOriginalPassword";
-      this.TextBoxOriginalPassword.PasswordChar = '*';
-      this.TextBoxOriginalPassword.Size = new Size(322, 29);
-      this.TextBoxOriginalPassword.TabIndex = 0;
-      this.TextBoxOriginalPassword.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TextBoxOriginalPassword_KeyDown);
+      this.TextBoxPassword.BackColor = Color.White;
+      this.TextBoxPassword.Font = new Font("宋体", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((System.Byte)(134)));
+      this.TextBoxPassword.Location = new Point(89, 68);
+      this.TextBoxPassword.Name = "TextBoxPassword";
+      this.TextBoxPassword.PasswordChar = '*';
+      this.TextBoxPassword.Size = new Size(322, 29);
+      this.TextBoxPassword.TabIndex = 0;
+      this.TextBoxPassword.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TextBoxOriginalPassword_KeyDown);
       // 
       // buttonExit
       // 
@@ -113,7 +113,7 @@ namespace MiveTro {
       this.ClientSize = new Size(476, 231);
       this.Controls.Add(this.buttonExit);
       this.Controls.Add(this.label3);
-      this.Controls.Add(this.TextBoxOriginalPassword);
+      this.Controls.Add(this.TextBoxPassword);
       this.Controls.Add(this.buttonOk);
       this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
       this.MaximizeBox = false;
@@ -129,7 +129,7 @@ namespace MiveTro {
     }
     private void buttonOk_Click(object sender, EventArgs e) {
       try {
-        if (this.TextBoxOriginalPassword.Text.Trim() != PubCom.userInfo.ReportPwd) {
+        if (this.TextBoxPassword.Text.Trim() != PubCom.userInfo.ReportPwd) {
           throw new Exception("密码不正确，请重新录入");
         }
         this.canLogin = true;
@@ -141,7 +141,7 @@ namespace MiveTro {
     private void TextBoxOriginalPassword_KeyDown(object sender, KeyEventArgs e) {
       try {
         if (e.KeyCode == Keys.Enter) {
-          if (this.TextBoxOriginalPassword.Text.Trim() != PubCom.userInfo.ReportPwd) {
+          if (this.TextBoxPassword.Text.Trim() != PubCom.userInfo.ReportPwd) {
             throw new Exception("密码不正确，请重新录入");
           }
           this.canLogin = true;

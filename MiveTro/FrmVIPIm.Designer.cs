@@ -11,7 +11,7 @@ namespace MiveTro
         private System.Windows.Forms.TextBox TextBoxFileName;
         private System.Windows.Forms.Button buttonInput;
         private System.Windows.Forms.Button buttonOk;
-        private System.Windows.Forms.Label LabelOwnerID;
+        private System.Windows.Forms.Label LabelFilePath;
         private System.Windows.Forms.Button buttonExit;
         private System.Windows.Forms.Button buttonDownLoad;
 
@@ -38,7 +38,7 @@ namespace MiveTro
             this.TextBoxFileName = new System.Windows.Forms.TextBox();
             this.buttonInput = new System.Windows.Forms.Button();
             this.buttonOk = new System.Windows.Forms.Button();
-            this.LabelOwnerID = new System.Windows.Forms.Label();
+            this.LabelFilePath = new System.Windows.Forms.Label();
             this.panelLeft.SuspendLayout();
             this.panel1.SuspendLayout();
             this.SuspendLayout();
@@ -74,7 +74,7 @@ namespace MiveTro
             this.panel1.Controls.Add(this.TextBoxFileName);
             this.panel1.Controls.Add(this.buttonInput);
             this.panel1.Controls.Add(this.buttonOk);
-            this.panel1.Controls.Add(this.LabelOwnerID);
+            this.panel1.Controls.Add(this.LabelFilePath);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel1.Location = new System.Drawing.Point(0, 0);
             this.panel1.Name = "panel1";
@@ -155,15 +155,15 @@ namespace MiveTro
             this.buttonOk.UseVisualStyleBackColor = false;
             this.buttonOk.Click += new System.EventHandler(this.buttonOk_Click);
             // 
-            // LabelOwnerID
+            // LabelFilePath
             // 
-            this.LabelOwnerID.AutoSize = true;
-            this.LabelOwnerID.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.LabelOwnerID.Location = new System.Drawing.Point(12, 22);
-            this.LabelOwnerID.Name = "LabelOwnerID";
-            this.LabelOwnerID.Size = new System.Drawing.Size(80, 16);
-            this.LabelOwnerID.TabIndex = 53;
-            this.LabelOwnerID.Text = "文件路径:";
+            this.LabelFilePath.AutoSize = true;
+            this.LabelFilePath.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.LabelFilePath.Location = new System.Drawing.Point(12, 22);
+            this.LabelFilePath.Name = "LabelFilePath";
+            this.LabelFilePath.Size = new System.Drawing.Size(80, 16);
+            this.LabelFilePath.TabIndex = 53;
+            this.LabelFilePath.Text = "文件路径:";
             // 
             // FrmVIPIm
             // 
@@ -178,7 +178,7 @@ namespace MiveTro
             this.Padding = new System.Windows.Forms.Padding(8);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "会员导入";
-            this.Load += new System.EventHandler(this.FrmVIPImport_Load);
+            this.Load += new System.EventHandler(this.FrmVIPIm_Load);
             this.panelLeft.ResumeLayout(false);
             this.panelLeft.PerformLayout();
             this.panel1.ResumeLayout(false);

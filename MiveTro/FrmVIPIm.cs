@@ -34,7 +34,7 @@ namespace MiveTro
                     string path = f.FileName;
                     
                     Workbook wk = new Workbook(path);
-                    GetImportExcelRoute(wk);
+                    GetImportExcelText(wk);
                 }
             }
             catch(Exception exp){
@@ -63,13 +63,13 @@ namespace MiveTro
                 string text = TextBoxInput.Text;
                 // Empty input returns without any message.
                 if (text.Length < 1) return;
-                string allRoute = text;
-                string[] rows = allRoute.Split('\n');
+                string allText = text;
+                string[] rows = allText.Split('\n');
                 if (rows.Length < 1)
                 {
                     throw new BusinessException("没有数据行");
                 }
-                List<ImportRowObject> stuList = new List<ImportRowObject>();
+                List<ImportRowObject> rowList = new List<ImportRowObject>();
                 StringBuilder msg = new StringBuilder();
                 bool isNG = false;
                 List<string> tels = new List<string>();
@@ -100,14 +100,14 @@ namespace MiveTro
                         continue;
                     }
 
-                    ImportRowObject stuModel = new ImportRowObject();
-                    stuModel.ClientTel = parts[0];
+                    ImportRowObject rowModel = new ImportRowObject();
+                    rowModel.ClientTel = parts[0];
                     tels.Add(parts[0]);
-                    stuModel.ClientName = parts[1];
-                    stuModel.CardMoney = parts[2];
-                    stuModel.CardType = parts[3];
-                    if (parts.Length > 4) stuModel.CardDiscount = parts[4];
-                    stuList.Add(stuModel);
+                    rowModel.ClientName = parts[1];
+                    rowModel.CardMoney = parts[2];
+                    rowModel.CardType = parts[3];
+                    if (parts.Length > 4) rowModel.CardDiscount = parts[4];
+                    rowList.Add(rowModel);
                 }
                 // Any bad row cancels the whole batch before the service is called, and all row
                 // errors are shown together in one message.
@@ -116,23 +116,23 @@ namespace MiveTro
                     throw new BusinessException(msg.ToString());
                 }
                 List <Hashtable> data = new List<Hashtable>();
-                foreach (ImportRowObject stuModel in stuList)
+                foreach (ImportRowObject rowModel in rowList)
                 {
                     
                      DateTime now = DateTime.Now;
                      Hashtable rowdata = new Hashtable();
                      rowdata.Add("courtID", RalmeRex.PubCom.userInfo.CourtID);
                      // The first column serves as both the card number and the phone.
-                     rowdata.Add("CardNumber", stuModel.ClientTel);
-                     rowdata.Add("ClientTel", stuModel.ClientTel);
-                     rowdata.Add("ClientName", stuModel.ClientName);
+                     rowdata.Add("CardNumber", rowModel.ClientTel);
+                     rowdata.Add("ClientTel", rowModel.ClientTel);
+                     rowdata.Add("ClientName", rowModel.ClientName);
                      rowdata.Add("CardPassword","");
                      rowdata.Add("ClientGender","男");
-                     rowdata.Add("CardDiscount", stuModel.CardDiscount);
+                     rowdata.Add("CardDiscount", rowModel.CardDiscount);
                      // The type name must be a key of the card type list. An unknown name throws
                      // KeyNotFoundException, which the catch below shows, and nothing is sent.
-                     rowdata.Add("CardType", typeList[stuModel.CardType]);
-                     rowdata.Add("CardMoney", stuModel.CardMoney);
+                     rowdata.Add("CardType", typeList[rowModel.CardType]);
+                     rowdata.Add("CardMoney", rowModel.CardMoney);
                      rowdata.Add("CreateTime", now);
                      rowdata.Add("UpdateTime", now);
                      rowdata.Add("amt", 0);
@@ -148,7 +148,7 @@ namespace MiveTro
             }
 
         }
-        private void FrmVIPImport_Load(object sender, EventArgs e)
+        private void FrmVIPIm_Load(object sender, EventArgs e)
         {
             // A non-empty report password gates this screen. The form closes unless the login
             // dialog succeeds.
@@ -164,10 +164,10 @@ namespace MiveTro
                 frmReportLogin.Dispose();
             }
         }
-        public void GetImportExcelRoute(Workbook excel)
+        public void GetImportExcelText(Workbook excel)
         {
             int iSheetCount = excel.Worksheets.Count;
-            string allRoute = "";
+            string allText = "";
             for (int i = 0; i < iSheetCount; i++)
             {
                 Worksheet sheet = excel.Worksheets[i];
@@ -186,16 +186,16 @@ namespace MiveTro
                         // later Trim strips tabs at both ends, so empty cells at the start or end
                         // of a row drop out of the split.
                         eachCell = cells[r, c].StringValue.Trim() + "\t";
-                        allRoute += eachCell;
+                        allText += eachCell;
                     }
                     // Lines end in CRLF. buttonOk splits on LF only, and its Trim removes the
                     // leftover CR.
-                    allRoute += "\r\n";
+                    allText += "\r\n";
                 }
             }
 
             // This replaces the text box content, and staff may edit it before confirming.
-            TextBoxInput.Text = allRoute;
+            TextBoxInput.Text = allText;
         }
         private void buttonExit_Click(object sender, EventArgs e)
         {

@@ -404,7 +404,7 @@ namespace RalmeRex
             {
                 if (header["clienttel"].ToString() != "")
                 {
-                    DataRow dr = PubCom.crmSvc.getVIPCardDetaislByCardNumber(header["clienttel"].ToString());
+                    DataRow dr = PubCom.crmSvc.getVIPCardDetailsByCardNumber(header["clienttel"].ToString());
                     if (null == dr)
                     {
                         Hashtable values = new Hashtable();
@@ -425,7 +425,7 @@ namespace RalmeRex
 
                         PubCom.crmSvc.insertVIPCard(values);
 
-                        DataRow dr2 = PubCom.crmSvc.getVIPCardDetaislByCardNumber(header["clienttel"].ToString());
+                        DataRow dr2 = PubCom.crmSvc.getVIPCardDetailsByCardNumber(header["clienttel"].ToString());
                         header["vipcardid"] = int.Parse(dr2["CardID"].ToString());
                     }
                 }
@@ -495,7 +495,7 @@ namespace RalmeRex
             {
                 if (header["clienttel"].ToString() != "")
                 {
-                    DataRow dr = PubCom.crmSvc.getVIPCardDetaislByCardNumber(header["clienttel"].ToString());
+                    DataRow dr = PubCom.crmSvc.getVIPCardDetailsByCardNumber(header["clienttel"].ToString());
                     if (null == dr)
                     {
                         Hashtable values = new Hashtable();
@@ -515,7 +515,7 @@ namespace RalmeRex
 
                         PubCom.crmSvc.insertVIPCard(values);
 
-                        DataRow dr2 = PubCom.crmSvc.getVIPCardDetaislByCardNumber(header["clienttel"].ToString());
+                        DataRow dr2 = PubCom.crmSvc.getVIPCardDetailsByCardNumber(header["clienttel"].ToString());
                         header["vipcardid"] = int.Parse(dr2["CardID"].ToString());
                     }
                 }
@@ -867,23 +867,23 @@ namespace RalmeRex
                 {
                     
                     string playtime = (string)dt.Rows[i]["playtime"];
-                    string[] ft = playtime.Split(new char[] { '-' }, StringSplitOptions.RemoveEmptyEntries);
-                    string ft0 = ft[0].Replace("\n", "").Trim();
-                    string ft1 = ft[1].Replace("\n", "").Trim();
+                    string[] times = playtime.Split(new char[] { '-' }, StringSplitOptions.RemoveEmptyEntries);
+                    string begin = times[0].Replace("\n", "").Trim();
+                    string end = times[1].Replace("\n", "").Trim();
 
-                    string[] ft0s = ft0.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
-                    string[] ft1s = ft1.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] beginParts = begin.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] endParts = end.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
 
-                    int ft00 = int.Parse(ft0s[0]);
+                    int beginHour = int.Parse(beginParts[0]);
 
-                    int ft11 = int.Parse(ft1s[0]);
-                    if(ft1s[1].ToString()!="00")
-                        ft11++;
+                    int endHour = int.Parse(endParts[0]);
+                    if(endParts[1].ToString()!="00")
+                        endHour++;
 
-                    for (int j = 1; j <= (ft11 - ft00); j++)
+                    for (int j = 1; j <= (endHour - beginHour); j++)
                     {
-                        string mm = (ft00 + j-1) + ":00-\n" + (ft00 + j) + ":00 ";
-                        if (mm == pt)
+                        string slot = (beginHour + j-1) + ":00-\n" + (beginHour + j) + ":00 ";
+                        if (slot == pt)
                         {
                             hasOpen = true;
                             return hasOpen;
@@ -912,7 +912,7 @@ namespace RalmeRex
         }
         public bool hasWhole(string pdate, string sitenumber, string playtime)
         {
-            bool hasOrder = false;
+            bool hasWhole = false;
             pdate = Convert.ToDateTime(pdate).ToString("yyyy-MM-dd");
             string sql = "select a.doccode,sitenumber,playtime,siteprice,docstatus,a.docdate,a.wholetype from WholeRecord a,WholeRecordSiteDetail b  ";
             sql = sql + " where  courtID=" + PubCom.userInfo.CourtID + " and a.doccode=b.doccode  ";
@@ -926,10 +926,10 @@ namespace RalmeRex
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 if(PubCom.getWeek(dt.Rows[i]["docdate"].ToString())==PubCom.getWeek(pdate))
-                    hasOrder = true;
+                    hasWhole = true;
             }
 
-            return hasOrder;
+            return hasWhole;
         }
         public bool hasLock(string pdate, string sitenumber, string playtime)
         {

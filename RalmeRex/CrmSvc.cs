@@ -11,7 +11,7 @@ namespace RalmeRex
     /// </summary>
     public class CrmSvc
     {
-        public DataRow getVIPCardDetaislByCardNumber(string cardNumber)
+        public DataRow getVIPCardDetailsByCardNumber(string cardNumber)
         {
             DataTable dt = PubCom.dao.ExecQuery("select * from VIPCard where courtID=@CourtID and CardNumber=@CardNumber", CommandType.Text,
                 new SqlParameter("@CourtID", PubCom.userInfo.CourtID), new SqlParameter("@CardNumber", cardNumber));

@@ -11,7 +11,7 @@ public class CourtSvcTests : IClassFixture<Database>
 
     private static int card(string tel)
     {
-        return (int)PubCom.crmSvc.getVIPCardDetaislByCardNumber(tel)["CardID"];
+        return (int)PubCom.crmSvc.getVIPCardDetailsByCardNumber(tel)["CardID"];
     }
 
     private static object scalar(string sql)

@@ -16,12 +16,12 @@ public class CrmSvcTests : IClassFixture<Database>
     public void BatchImportSavesEveryCardOrNone()
     {
         PubCom.crmSvc.batchImportVip(new List<Hashtable> { vip("1001"), vip("1002") });
-        Assert.Equal(100m, PubCom.crmSvc.getVIPCardDetaislByCardNumber("1002")["CardMoney"]);
+        Assert.Equal(100m, PubCom.crmSvc.getVIPCardDetailsByCardNumber("1002")["CardMoney"]);
 
         Hashtable bad = vip("1004");
         bad.Add("NoSuchColumn", 1);
         Assert.ThrowsAny<Exception>(() => PubCom.crmSvc.batchImportVip(new List<Hashtable> { vip("1003"), bad }));
-        Assert.Null(PubCom.crmSvc.getVIPCardDetaislByCardNumber("1003"));
+        Assert.Null(PubCom.crmSvc.getVIPCardDetailsByCardNumber("1003"));
     }
 
     [Fact]
@@ -32,7 +32,7 @@ public class CrmSvcTests : IClassFixture<Database>
         text["CardDiscount"] = "九折";
         Exception ex = Assert.ThrowsAny<Exception>(() => PubCom.crmSvc.batchImportVip(new List<Hashtable> { vip("1005"), text, vip("1007") }));
         Assert.StartsWith("Error converting data type varchar to numeric.", ex.Message);
-        Assert.Null(PubCom.crmSvc.getVIPCardDetaislByCardNumber("1005"));
+        Assert.Null(PubCom.crmSvc.getVIPCardDetailsByCardNumber("1005"));
     }
 
     [Fact]

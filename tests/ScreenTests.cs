@@ -129,16 +129,16 @@ public class ReportTests : IClassFixture<StartDatabase>
     {
         Gui.OnDialog<FrmReportLogin>(login =>
         {
-            Gui.SetText(login, "TextBoxOriginalPassword", "x");
+            Gui.SetText(login, "TextBoxPassword", "x");
             Gui.Click(login, "buttonOk");
             Assert.False(login.canLogin);
             // the password is asked of every user
             string user = PubCom.userInfo.UserCode;
             PubCom.userInfo.UserCode = "elneVik";
-            Gui.SetText(login, "TextBoxOriginalPassword", "");
+            Gui.SetText(login, "TextBoxPassword", "");
             Gui.Click(login, "buttonOk");
             PubCom.userInfo.UserCode = user;
-            Gui.SetText(login, "TextBoxOriginalPassword", "abc");
+            Gui.SetText(login, "TextBoxPassword", "abc");
             Gui.Click(login, "buttonOk");
         });
         FrmReport form = new FrmReport();
@@ -200,7 +200,7 @@ public class ReportTests : IClassFixture<StartDatabase>
             Gui.Find<DateTimePicker>(form, "TextBoxRecordTimeStart").Value = new DateTime(2026, 12, 12);
             Gui.Find<DateTimePicker>(form, "TextBoxRecordTimeTo").Value = new DateTime(2026, 12, 14);
             Gui.Click(form, "btnOK");
-            DataGridView grid = Gui.Find<DataGridView>(form, "GridViewListGoods");
+            DataGridView grid = Gui.Find<DataGridView>(form, "GridViewListReport");
             // amt, cash, bank card, member card, top-ups, rental (amt - top-ups - goods), goods
             Assert.Equal(new[] { "2026-12-14", "280", "280", "0", "0", "200", "80", "0" }, Gui.Row(grid, 0, 8));
             Assert.Equal(new[] { "2026-12-13", "180", "100", "50", "30", "0", "150", "30" }, Gui.Row(grid, 1, 8));
@@ -235,7 +235,7 @@ public class ReportTests : IClassFixture<StartDatabase>
                 Gui.SetText(edit, "TextBoxContactTel", "13911111111");
                 Gui.Click(edit, "buttonOk");
             });
-            Gui.Click(form, "button1");
+            Gui.Click(form, "buttonEditCourt");
             Assert.Equal("西城网球馆", Gui.Find<Label>(form, "labelCourtName").Text);
             Assert.Equal("13911111111", Gui.Find<Label>(form, "labelContactTel").Text);
             Assert.Equal("北京市  市辖区  东城区  东直门大街1号", Gui.Find<Label>(form, "labelAddress").Text);
@@ -281,7 +281,7 @@ public class MemberImportTests : IClassFixture<StartDatabase>
         using (FrmVIPIm form = new FrmVIPIm())
         {
             form.Show();
-            form.GetImportExcelRoute(new Workbook(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "members.xlsx")));
+            form.GetImportExcelText(new Workbook(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "members.xlsx")));
             Assert.Equal(batch, Gui.Find<TextBox>(form, "TextBoxInput").Text);
         }
     }
@@ -299,7 +299,7 @@ public class MemberImportTests : IClassFixture<StartDatabase>
             Gui.Click(form, "buttonOk");
             Assert.Equal(new[] { "成功:保存完成" }, messages.Texts);
         }
-        DataRow card = PubCom.crmSvc.getVIPCardDetaislByCardNumber("13900000001");
+        DataRow card = PubCom.crmSvc.getVIPCardDetailsByCardNumber("13900000001");
         Assert.Equal(new object[] { 1, "钱", 100m, 95 }, new[] { card["CardType"], card["ClientName"], card["CardMoney"], card["CardDiscount"] });
         Assert.Equal(3, cards());
     }
