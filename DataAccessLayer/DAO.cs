@@ -291,10 +291,9 @@ namespace DataAccessLayer
                         {
                             foreach (string sql in sqlStrings)
                             {
-                                string strsql = sql.ToString();
-                                if (strsql.Trim().Length > 1)
+                                if (sql.Trim().Length > 1)
                                 {
-                                    command.CommandText = strsql;
+                                    command.CommandText = sql;
                                     command.CommandTimeout = connection.ConnectionTimeout;
                                     ret += command.ExecuteNonQuery();
                                 }

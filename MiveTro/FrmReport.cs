@@ -249,13 +249,12 @@ namespace MiveTro
                         GridViewListReport.Rows[rowIndex].Cells["vipcardpay"].Value = dt.Rows[i]["vipcardpay"].ToString();
                         GridViewListReport.Rows[rowIndex].Cells["czamt"].Value = dt.Rows[i]["czamt"].ToString();
                         GridViewListReport.Rows[rowIndex].Cells["goodamt"].Value = dt.Rows[i]["goodamt"].ToString();
-                        decimal vsiteamt = 0;
                         // The rental figure shown is not the queried siteamt: it is derived as
                         // total minus top-ups minus goods, so it absorbs any takings not booked as
                         // goods or top-ups. Example: amt 500, czamt 200, goodamt 120 gives 180.
                         // decimal.Parse throws if a value is empty, so one bad row aborts the
                         // whole grid.
-                        vsiteamt = decimal.Parse(dt.Rows[i]["amt"].ToString()) - decimal.Parse(dt.Rows[i]["czamt"].ToString()) - decimal.Parse(dt.Rows[i]["goodamt"].ToString());
+                        decimal vsiteamt = decimal.Parse(dt.Rows[i]["amt"].ToString()) - decimal.Parse(dt.Rows[i]["czamt"].ToString()) - decimal.Parse(dt.Rows[i]["goodamt"].ToString());
                         GridViewListReport.Rows[rowIndex].Cells["siteamt"].Value = vsiteamt;
 
                         dblAmt += double.Parse(dt.Rows[i]["amt"].ToString());

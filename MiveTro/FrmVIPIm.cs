@@ -31,10 +31,7 @@ namespace MiveTro
                 if (f.ShowDialog() == DialogResult.OK)
                 {
                     TextBoxFileName.Text = f.FileName;
-                    string path = f.FileName;
-                    
-                    Workbook wk = new Workbook(path);
-                    GetImportExcelText(wk);
+                    GetImportExcelText(new Workbook(f.FileName));
                 }
             }
             catch(Exception exp){
@@ -48,8 +45,7 @@ namespace MiveTro
             try{
                 FileStream fs = new FileStream(TextBoxFileName.Text, FileMode.Open);
                 System.IO.StreamReader r = new System.IO.StreamReader(fs, Encoding.Default);
-                string stringAll = r.ReadToEnd();
-                TextBoxInput.Text = stringAll;
+                TextBoxInput.Text = r.ReadToEnd();
                 r.Close();
             }catch(Exception exp){
                 RalmeRexFrm.FrmMessageBox.ShowForm(exp.Message, "e");              
@@ -63,8 +59,7 @@ namespace MiveTro
                 string text = TextBoxInput.Text;
                 // Empty input returns without any message.
                 if (text.Length < 1) return;
-                string allText = text;
-                string[] rows = allText.Split('\n');
+                string[] rows = text.Split('\n');
                 if (rows.Length < 1)
                 {
                     throw new BusinessException("没有数据行");
@@ -93,7 +88,7 @@ namespace MiveTro
                     }
                     // Duplicates are checked on the first column within this batch only. The first
                     // occurrence is kept and each later one is reported.
-                    if (tels.Exists((s1) => { if (s1 == parts[0]) return true; else return false; }))
+                    if (tels.Contains(parts[0]))
                     {
                         isNG = true;
                         msg.AppendLine("行" + lineNo.ToString() + "VIP卡号"+ parts[0] + "在文件中重复导入");
@@ -181,12 +176,10 @@ namespace MiveTro
                 {
                     for (int c = 0; c <= maxColumn; c++)
                     {
-                        string eachCell = "";
                         // Each cell ends with a tab, so five columns give five tabs per line. The
                         // later Trim strips tabs at both ends, so empty cells at the start or end
                         // of a row drop out of the split.
-                        eachCell = cells[r, c].StringValue.Trim() + "\t";
-                        allText += eachCell;
+                        allText += cells[r, c].StringValue.Trim() + "\t";
                     }
                     // Lines end in CRLF. buttonOk splits on LF only, and its Trim removes the
                     // leftover CR.
@@ -217,10 +210,8 @@ namespace MiveTro
                 if (f.ShowDialog() == DialogResult.OK)
                 {                
                     string appPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "rp", "vip.xlsx");
-                    string newPath = f.FileName;
-                    bool overWrite = true;
                     // An existing file at the chosen path is replaced by the bundled template.
-                    File.Copy(appPath, newPath, overWrite);
+                    File.Copy(appPath, f.FileName, true);
                     RalmeRexFrm.FrmMessageBox.ShowForm("下载完成", "o");
                 }
              }catch(Exception exp){

@@ -282,9 +282,7 @@ namespace RalmeRex
             sql = sql + " and a.SiteNumber= b.SiteNumber and a.PTime=b.PTime and a.SetupDateTime =b.maxdate ";
             sql = sql + " and a.Typess=b.Typess and (a.typess in ('1','2','3') or a.typess='" + Convert.ToString(types) + "') ORDER BY SetupDateTime ";
 
-            DataTable dt = PubCom.dao.ExecQuery(sql);
-
-            return dt;
+            return PubCom.dao.ExecQuery(sql);
         }
         public string getSitePrice(string pdate, string pTime, int siteNumber,int types)
         {
@@ -313,9 +311,7 @@ namespace RalmeRex
             string sql = "select a.doccode,sitenumber,playtime,siteprice,docstatus,payed,openflag,payfromflag from SaleRecord a,SaleRecordSiteDetail b  ";
             sql = sql + " where courtID=" + PubCom.userInfo.CourtID + " and a.doccode=b.doccode  ";
             sql = sql + " and a.docdate = '" + pdate + "'  and docstatus<>9 order by sitenumber ";
-            DataTable dt = PubCom.dao.ExecQuery(sql);
-
-            return dt;
+            return PubCom.dao.ExecQuery(sql);
         }
         public DataTable getWhole(string pdate)
         {
@@ -325,9 +321,7 @@ namespace RalmeRex
             sql = sql + " and  a.docdate <= '" + pdate + "'" + " and  a.docdateend>='" + pdate + "'" + " and docstatus<>9 ";
             sql = sql + " and '"+pdate+"' not in(select docdate from WholeRecordCancel w where w.doccode=a.doccode)";
             sql = sql + " order by sitenumber ";
-            DataTable dt = PubCom.dao.ExecQuery(sql);
-
-            return dt;
+            return PubCom.dao.ExecQuery(sql);
         }
         public void insertCourt(Hashtable courtValues,Hashtable userValues)
         {
@@ -357,7 +351,7 @@ namespace RalmeRex
                     SqlParameter paraUserPwd = new SqlParameter("@UserPwd", userValues["UserPwd"]);
 
                     SqlParameter[] paras = {paraCourtName,paraCourtType,paraCourtAddress,paraContactPerson,paraContactTel,paraContactTel1,paraProvince,paraCity,paraArea,paraUserCode,paraUserPwd};
-                    DataTable dt = PubCom.dao.ExecQuery("dbo.CreateCourt", System.Data.CommandType.StoredProcedure, paras);
+                    DataTable dt = PubCom.dao.ExecQuery("dbo.CreateCourt", CommandType.StoredProcedure, paras);
 
                     if (dt != null && dt.Rows.Count > 0)
                     {
@@ -467,9 +461,7 @@ namespace RalmeRex
                     Hashtable keyValues = new Hashtable();
                     keyValues.Add("ID", int.Parse(kvp.Key));
 
-                    Hashtable goodsDetails = kvp.Value;
-
-                    sqls.Add(SQLHelper.generateUpdateSQL("SaleRecordGoodsDetail", goodsDetails, keyValues));
+                    sqls.Add(SQLHelper.generateUpdateSQL("SaleRecordGoodsDetail", kvp.Value, keyValues));
 
                 }
 
@@ -477,8 +469,7 @@ namespace RalmeRex
                 {
                     Hashtable keyValues = new Hashtable();
                     keyValues.Add("ID", int.Parse(kvp.Key));
-                    Hashtable goodsDetails = kvp.Value;
-                    sqls.Add(SQLHelper.generateUpdateSQL("SaleRecordSiteDetail", goodsDetails, keyValues));
+                    sqls.Add(SQLHelper.generateUpdateSQL("SaleRecordSiteDetail", kvp.Value, keyValues));
                 }
 
 
@@ -561,9 +552,7 @@ namespace RalmeRex
             try
             {
                 string sql = "select * from SaleRecordSiteDetail where doccode='" + escapeSql(docCode) + "'";
-                DataTable dt = PubCom.dao.ExecQuery(sql);
-
-                return dt;
+                return PubCom.dao.ExecQuery(sql);
             }
             catch (Exception ex)
             {
@@ -575,9 +564,7 @@ namespace RalmeRex
             try
             {
                 string sql = "select * from SaleRecordGoodsDetail where doccode='" + escapeSql(docCode) + "'";
-                DataTable dt = PubCom.dao.ExecQuery(sql);
-
-                return dt;
+                return PubCom.dao.ExecQuery(sql);
             }
             catch (Exception ex)
             {
@@ -607,9 +594,7 @@ namespace RalmeRex
             try
             {
                 string sql = "select * from WholeRecordSiteDetail where doccode='" + escapeSql(docCode) + "'";
-                DataTable dt = PubCom.dao.ExecQuery(sql);
-
-                return dt;
+                return PubCom.dao.ExecQuery(sql);
             }
             catch (Exception ex)
             {
@@ -684,9 +669,7 @@ namespace RalmeRex
             string sql = "select a.doccode,min(sitenumber) as sitenumber,max(playtime) as playtime,sum(siteprice) as amt,a.clientname,a.payfromflag from SaleRecord a,SaleRecordSiteDetail b  ";
             sql = sql + " where  courtID=" + PubCom.userInfo.CourtID + " and  a.doccode=b.doccode  ";
             sql = sql + " and a.docdate = '" + pdate + "'  and openflag=1 and payed=0  and docstatus<>9 group by a.doccode,a.clientname,a.payfromflag order by min(sitenumber),max(playtime) ";
-            DataTable dt = PubCom.dao.ExecQuery(sql);
-
-            return dt;
+            return PubCom.dao.ExecQuery(sql);
         }
         public void insertCardMoney(Hashtable header)
         {
@@ -734,16 +717,12 @@ namespace RalmeRex
         public DataTable getGoods()
         {
             string sql = "select * from  Goods where courtID=" + PubCom.userInfo.CourtID+" and GoodsToShow=1 order by GoodsID ";
-            DataTable dt = PubCom.dao.ExecQuery(sql);
-
-            return dt;
+            return PubCom.dao.ExecQuery(sql);
         }
         public DataTable getAllGoods()
         {
             string sql = "select * from  Goods where courtID=" + PubCom.userInfo.CourtID + " order by GoodsID ";
-            DataTable dt = PubCom.dao.ExecQuery(sql);
-
-            return dt;
+            return PubCom.dao.ExecQuery(sql);
         }
         public void editGoods(List<Hashtable> insertDetails, Dictionary<string,Hashtable> updateDetails)
         {
@@ -762,9 +741,7 @@ namespace RalmeRex
                     Hashtable keyValues = new Hashtable();
                     keyValues.Add("GoodsID", int.Parse(kvp.Key));
 
-                    Hashtable goodsDetails = kvp.Value;
-
-                    sqls.Add(SQLHelper.generateUpdateSQL("Goods", goodsDetails, keyValues));
+                    sqls.Add(SQLHelper.generateUpdateSQL("Goods", kvp.Value, keyValues));
 
                 }
 
@@ -834,7 +811,7 @@ namespace RalmeRex
                        
                         string docCode = "H";
                         string sql3 = "insert into SaleRecord(doccode,docdate,courtID,vipcardid,clientname,clienttel,docfromflag,docstatus,payed,payfromflag,cashpaymoney,creditcardpaymoney,vipcardpaymoney,userid,opttime,openflag)";
-                        sql3 = sql3 + " select '" + docCode + "'+doccode,'" + pDate + "',courtID,vipcardid,clientname,clienttel,0,3,0,0,0,0,0,0,'" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',1 from WholeRecord where doccode='" + dt.Rows[i]["doccode"].ToString() + "'";
+                        sql3 = sql3 + " select '" + docCode + "'+doccode,'" + pDate + "',courtID,vipcardid,clientname,clienttel,0,3,0,0,0,0,0,0,'" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',1 from WholeRecord where doccode='" + dt.Rows[i]["doccode"].ToString() + "'";
 
                         sqls.Add(sql3);
 
@@ -877,7 +854,7 @@ namespace RalmeRex
                     int beginHour = int.Parse(beginParts[0]);
 
                     int endHour = int.Parse(endParts[0]);
-                    if(endParts[1].ToString()!="00")
+                    if(endParts[1]!="00")
                         endHour++;
 
                     for (int j = 1; j <= (endHour - beginHour); j++)
