@@ -25,7 +25,7 @@ namespace BellaNex {
       string[] texts = { "商品维护", "报表", "会员导入" };
       string[] names = { "buttonGoods", "buttonReport", "buttonVIPIm" };
       EventHandler[] clicks = { this.buttonGoods_Click, this.buttonReport_Click, this.buttonVIPIm_Click };
-      for (int i = 0; i < 3; i++) {
+      for (int i = 0; i < buttons.Length; i++) {
         buttons[i].BackColor = Color.FromArgb(241, 246, 255);
         buttons[i].Font = new Font("宋体", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((System.Byte)(134)));
         buttons[i].ForeColor = Color.FromArgb(63, 86, 135);

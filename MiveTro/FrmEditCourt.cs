@@ -15,8 +15,8 @@ namespace MiveTro {
     private static readonly string[] textLabels = { "场馆名称:", "场馆类型:", "详细地址:", "联系人:", "手机号码:", "订场电话:" };
     private static readonly string[] areaFields = { "Province", "City", "Area" };
     private static readonly string[] areaLabels = { "省:", "市:", "区:" };
-    private TextBox[] textBoxes = new TextBox[6];
-    private ComboBox[] comboBoxes = new ComboBox[3];
+    private TextBox[] textBoxes = new TextBox[textFields.Length];
+    private ComboBox[] comboBoxes = new ComboBox[areaFields.Length];
     private Button buttonOk;
     private Button buttonExit;
 
@@ -32,21 +32,21 @@ namespace MiveTro {
       // 
       // one label and one box a field
       // 
-      for (int i = 0; i < 9; i++) {
+      for (int i = 0; i < textBoxes.Length + comboBoxes.Length; i++) {
         Label label = new Label();
         label.AutoSize = true;
         label.Font = font;
         label.Location = new Point(30, 23 + i * 40);
-        label.Text = i < 6 ? textLabels[i] : areaLabels[i - 6];
+        label.Text = i < textBoxes.Length ? textLabels[i] : areaLabels[i - textBoxes.Length];
         Control box;
-        if (i < 6) {
+        if (i < textBoxes.Length) {
           box = this.textBoxes[i] = new TextBox();
           box.Name = "TextBox" + textFields[i];
         } else {
-          ComboBox combo = this.comboBoxes[i - 6] = new ComboBox();
+          ComboBox combo = this.comboBoxes[i - textBoxes.Length] = new ComboBox();
           combo.DropDownStyle = ComboBoxStyle.DropDownList;
           box = combo;
-          box.Name = "ComboBox" + areaFields[i - 6];
+          box.Name = "ComboBox" + areaFields[i - textBoxes.Length];
         }
         box.Font = font;
         box.Location = new Point(140, 20 + i * 40);
@@ -101,10 +101,10 @@ namespace MiveTro {
         string[] texts = { court.CourtName, court.CourtType, court.CourtAddress, court.ContactPerson, court.ContactTel, court.ContactTel1 };
         string[] areas = { court.Province, court.City, court.Area };
         DataTable pcctv = PubCom.dao.ExecQuery("select id,pcctvname from pcctv order by id");
-        for (int i = 0; i < 6; i++) {
+        for (int i = 0; i < textBoxes.Length; i++) {
           this.textBoxes[i].Text = texts[i];
         }
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < comboBoxes.Length; i++) {
           this.comboBoxes[i].DisplayMember = "pcctvname";
           this.comboBoxes[i].ValueMember = "id";
           this.comboBoxes[i].DataSource = pcctv.Copy();
@@ -122,10 +122,10 @@ namespace MiveTro {
     private void buttonOk_Click(object sender, EventArgs e) {
       try {
         Hashtable values = new Hashtable();
-        for (int i = 0; i < 6; i++) {
+        for (int i = 0; i < textBoxes.Length; i++) {
           values.Add(textFields[i], this.textBoxes[i].Text.Trim());
         }
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < comboBoxes.Length; i++) {
           values.Add(areaFields[i], Convert.ToString(this.comboBoxes[i].SelectedValue));
         }
         Hashtable keys = new Hashtable();

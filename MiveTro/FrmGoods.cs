@@ -36,8 +36,8 @@ namespace MiveTro
 		    /// </summary>
 		    private void initGridViewList()
         {
-            // Columns are defined by hand and filled cell by cell. Other handlers rely on this
-            // column order: index 4 is GoodsToShow, and Enter moves focus to columnIndex + 1.
+            // Columns are defined by hand and filled cell by cell. Enter relies on this column
+            // order: it moves focus to columnIndex + 1.
             GridViewListGoods.AutoGenerateColumns = false;
 
             GridViewListGoods.ColumnCount = 7;
@@ -251,7 +251,7 @@ namespace MiveTro
                     return;
                 }
                 //是否显示列,单击切换是否显示|√
-                else if (e.ColumnIndex == 4)
+                else if (e.ColumnIndex == GridViewListGoods.Columns["GoodsToShow"].Index)
                 {
                     if (Convert.ToString(GridViewListGoods[e.ColumnIndex, e.RowIndex].Value) == "√")
                     {

@@ -43,7 +43,7 @@ namespace MiveTro {
       TextBox[] boxes = { this.TextBoxOriginalPassword, this.TextBoxNewPassword, this.TextBoxConfirmPassword };
       string[] texts = { "原密码:", "新密码:", "确认新密码:" };
       string[] names = { "TextBoxOriginalPassword", "TextBoxNewPassword", "TextBoxConfirmPassword" };
-      for (int i = 0; i < 3; i++) {
+      for (int i = 0; i < labels.Length; i++) {
         labels[i].AutoSize = true;
         labels[i].Font = font;
         labels[i].Location = new Point(30, 27 + i * 45);
